@@ -1,0 +1,83 @@
+using UnityEngine;
+
+public class EnterSminka : MonoBehaviour {
+
+    public Color whiteC, greenC, purpleC, yellowC, blueC;
+    public Material Oko;
+
+    private float a, r, g, b;
+
+    private Color currentC;
+
+    // Use this for initialization
+    void Start()
+    {
+
+        // Keys are prefixed with the material name so each material keeps its own saved colour;
+        // unset keys read as 0, which is transparent black.
+        a = PlayerPrefs.GetFloat(Oko.name + "sminkaalpha");
+        r = PlayerPrefs.GetFloat(Oko.name + "sminkar");
+        g = PlayerPrefs.GetFloat(Oko.name + "sminkag");
+        b = PlayerPrefs.GetFloat(Oko.name + "sminkab");
+
+        EnterSminka enterSminka = this;
+        Color color = new Color(r, g, b, a);
+        Oko.color = color;
+        enterSminka.currentC = color;
+    }
+
+    public void OnTriggerEnter(Collider other)
+    {
+
+
+        // The colour on entering is the lerp origin, so every blend during this contact starts
+        // from it.
+        currentC = Oko.color;
+
+    }
+    public void OnTriggerStay(Collider other)
+    {
+
+
+        if (other.name == "belo")
+        {
+            // Each frame blends from the same start colour, so at 60 fps the colour stays about
+            // 25% of the way toward the target.
+            Oko.color = Color.Lerp(currentC, whiteC, 15f * Time.deltaTime);
+        }
+        else if (other.name == "zeleno")
+        {
+            Oko.color = Color.Lerp(currentC, greenC, 15f * Time.deltaTime);
+        }
+        else if (other.name == "purple")
+        {
+            Oko.color = Color.Lerp(currentC, purpleC, 15f * Time.deltaTime);
+        }
+        else if (other.name == "yellow")
+        {
+            Oko.color = Color.Lerp(currentC, yellowC, 15f * Time.deltaTime);
+        }
+        else if (other.name == "blue")
+        {
+            Oko.color = Color.Lerp(currentC, blueC, 15f * Time.deltaTime);
+        }
+        else if (other.name == "gumica")
+        {
+            Oko.color = Color.Lerp(currentC, Color.clear, 15f * Time.deltaTime);
+        }
+    }
+    /// <summary>
+    /// Only the colour captured at the last trigger entry is saved, not the blended colour shown
+    /// now.
+    /// </summary>
+    public void OnDisable()
+    {
+
+
+        PlayerPrefs.SetFloat(Oko.name + "sminkaalpha", currentC.a);
+        PlayerPrefs.SetFloat(Oko.name + "sminkar", currentC.r);
+        PlayerPrefs.SetFloat(Oko.name + "sminkag", currentC.g);
+        PlayerPrefs.SetFloat(Oko.name + "sminkab", currentC.b);
+        PlayerPrefs.Save();
+    }
+}

@@ -1,0 +1,72 @@
+using UnityEngine;
+
+/// <summary>
+/// Applies a colour to the shared material Oko and keeps it across sessions under keys prefixed
+/// with the material name, so two scripts on one material share the saved colour.
+/// </summary>
+public class EnterSminkaobraz : MonoBehaviour {
+	public Color whiteC;
+	public Color greenC;
+	public Color purpleC;
+	public Color yellowC;
+	public Color blueC;
+	public Material Oko;
+	private float a;
+	private float r;
+	private float g;
+	private float b; 
+	private Color currentC;
+
+
+	void Start(){
+		
+		// With no saved keys every channel reads 0, so the first start shows a fully transparent
+		// black.
+		a = PlayerPrefs.GetFloat(Oko.name + "sminkaalpha");
+		r = PlayerPrefs.GetFloat(Oko.name + "sminkar");
+		g = PlayerPrefs.GetFloat(Oko.name + "sminkag");
+		b = PlayerPrefs.GetFloat(Oko.name + "sminkab");
+		Color k = new Color (r, g, b, a);
+		Oko.color = k;
+		currentC = k;
+	}
+
+	public void OnTriggerEnter(Collider other) {
+		// Snapshot taken on entry is the fixed start point of every Lerp while the brush stays
+		// inside.
+		currentC = Oko.color;
+	}
+
+
+	public void OnTriggerStay(Collider other) {
+		
+		if (other.name == "belo") {
+			// The blend does not accumulate: each frame lerps from the entry colour, so the result
+			// depends on one frame's deltaTime. At 60 fps, 15 * 0.0167 is about 0.25 of the way;
+			// below 15 fps it reaches the target.
+			Oko.color = Color.Lerp (currentC, whiteC, (15) * Time.deltaTime);
+		} else 	if (other.name == "zeleno") {
+			Oko.color = Color.Lerp(currentC, greenC, (15) * Time.deltaTime);
+		}else 	if (other.name == "purple") {
+			Oko.color = Color.Lerp(currentC, purpleC, (15) * Time.deltaTime);
+		}else 	if (other.name == "yellow") {
+			Oko.color = Color.Lerp(currentC, yellowC, (15) * Time.deltaTime);
+		}else 	if (other.name == "blue") {
+			Oko.color = Color.Lerp(currentC, blueC, (15) * Time.deltaTime);
+		}else 	if (other.name == "gumica") {
+			Oko.color = Color.Lerp(currentC, Color.clear, (15) * Time.deltaTime);
+		}
+	}
+
+
+	/// <summary>
+	/// Saves currentC, the colour at the last trigger entry, not the colour currently shown.
+	/// </summary>
+	public void OnDisable(){
+		PlayerPrefs.SetFloat(Oko.name + "sminkaalpha", this.currentC.a);
+		PlayerPrefs.SetFloat(Oko.name + "sminkar", this.currentC.r);
+		PlayerPrefs.SetFloat(Oko.name + "sminkag", this.currentC.g);
+		PlayerPrefs.SetFloat(Oko.name + "sminkab", this.currentC.b);
+		PlayerPrefs.Save ();
+	}
+}

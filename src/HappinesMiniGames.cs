@@ -1,0 +1,35 @@
+using UnityEngine;
+
+/// <summary>
+/// Play time adds happiness: value grows with time since launch, and the rounded amount is added to
+/// the total when disabled.
+/// </summary>
+public class HappinesMiniGames : MonoBehaviour {
+
+	public float value;
+	public static float ValueAdd;
+	private float ValueGlobal;
+
+	void Start () {
+		
+		ValueGlobal = PlayerPrefs.GetFloat ("playValue", ValueGlobal);
+		ValueAdd = PlayerPrefs.GetFloat ("valuePlay", ValueAdd);
+		// fixedTime counts from app launch, so 40 seconds adds 10.
+		value = value + (Time.fixedTime / 4);
+
+
+	}
+
+	void Update () {
+		// Rounded every frame; the total is only updated in OnDisable.
+		ValueAdd = Mathf.Round (value);
+		PlayerPrefs.SetFloat ("valuePlay", ValueAdd);
+
+	}
+
+	void OnDisable () {
+		ValueGlobal = ValueGlobal + ValueAdd;
+		PlayerPrefs.SetFloat ("playValue", ValueGlobal);
+		PlayerPrefs.Save ();
+	}
+}

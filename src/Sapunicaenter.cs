@@ -1,0 +1,23 @@
+using UnityEngine;
+using System.Collections;
+
+public class Sapunicaenter : MonoBehaviour {
+	private MeshRenderer mesh;
+
+	public void Start(){
+		mesh = this.gameObject.GetComponent<MeshRenderer> ();
+	}
+
+	/// <summary>
+	/// Each entry restarts the visible window, and overlapping runs can hide the mesh early.
+	/// </summary>
+	public void OnTriggerEnter(Collider other) {
+		StartCoroutine ("vrati");
+	}
+
+	IEnumerator vrati (){
+		mesh.enabled = true;
+		yield return new WaitForSeconds (1.0f);
+		mesh.enabled = false;
+	}
+}
