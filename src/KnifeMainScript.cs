@@ -226,6 +226,13 @@ public class KnifeMainScript : MonoBehaviour
 
     }
 
+    void DelayAddForWatchVideo()
+    {
+        watchVideoButton.SetActive(false);
+        watchVideoText.SetActive(false);
+        gameOverCoindDispay.text = (score * 2).ToString();
+    }
+
     public void LoadNewLevel()
     {
         //only if user has scored before

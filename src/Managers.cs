@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using Assets.Scripts.Managers;
 
 /// <summary>
 /// The RequireComponent attributes make sure every manager fetched in Awake exists on this same
@@ -16,6 +17,7 @@ using System.Collections.Generic;
 [RequireComponent(typeof(FoodShelfManager))]
 [RequireComponent(typeof(ArrangementManager))]
 [RequireComponent(typeof(WardrobeMenager))]
+[RequireComponent(typeof(NotificationManager))]
 public class Managers : MonoBehaviour
 {
 	private List<IGameManager> _startSequence;
@@ -40,6 +42,8 @@ public class Managers : MonoBehaviour
 
 	public static WardrobeMenager Wardrobe { get; private set; }
 
+	public static NotificationManager Notification { get; private set; }
+
 	private void Awake()
 	{
 		// The game is locked to portrait.
@@ -54,6 +58,7 @@ public class Managers : MonoBehaviour
 		FoodShelf = GetComponent<FoodShelfManager>();
 		Arrangement = GetComponent<ArrangementManager>();
 		Wardrobe = GetComponent<WardrobeMenager>();
+		Notification = GetComponent<NotificationManager>();
 		_startSequence = new List<IGameManager>();
 		// Database must come before Level, because Level's Startup reads the level list from it.
 		_startSequence.Add(Prefs);
@@ -66,6 +71,7 @@ public class Managers : MonoBehaviour
 		_startSequence.Add(FoodShelf);
 		_startSequence.Add(Arrangement);
 		_startSequence.Add(Wardrobe);
+		_startSequence.Add(Notification);
 		StartCoroutine(StartupManagers());
 	}
 

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Managers;
+using static Managers;
 
  // mouse rotation on character when he is eating (no left or right hand textures shown on drag eating other active texture is disabled)
 
@@ -30,7 +30,7 @@ public class RotateHeadru : MonoBehaviour
 
         // Acts only while the kitchen is the sole active room and the level-up canvas is hidden.
         if (Room.Kitchen.activeInHierarchy && !Room.WC.activeInHierarchy && !Room.livingRoom.activeInHierarchy && !Room.BedRoom.activeInHierarchy
-            && !Level.levelUpCanvas.activeInHierarchy)
+            && !Managers.Level.levelUpCanvas.activeInHierarchy)
             
         {
             // EatFirstLoop counts as an eating state here, besides Eat First and NoEat.

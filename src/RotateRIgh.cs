@@ -1,5 +1,5 @@
 using UnityEngine;
-using Managers;
+using static Managers;
 
 //texture rotation movage when drag mouse (right texture scrolly)
 
@@ -29,7 +29,7 @@ public class RotateRIgh : MonoBehaviour
     {
 
         if (Room.Kitchen.activeInHierarchy && !Room.WC.activeInHierarchy && !Room.livingRoom.activeInHierarchy && !Room.BedRoom.activeInHierarchy
-            && !Level.levelUpCanvas.activeInHierarchy)
+            && !Managers.Level.levelUpCanvas.activeInHierarchy)
         {
             if (Player.anim.GetCurrentAnimatorStateInfo(0).IsName("Eat First") || Player.anim.GetCurrentAnimatorStateInfo(0).IsName("NoEat"))
             {

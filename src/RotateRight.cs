@@ -1,5 +1,5 @@
 using UnityEngine;
-using Managers;
+using static Managers;
 //texture rotation when drag on right teeth pasta
 
 public class RotateRight : MonoBehaviour
@@ -26,7 +26,7 @@ public class RotateRight : MonoBehaviour
 
         // Only the kitchen and the level-up canvas are checked; other active rooms do not stop the
         // scrolling.
-        if (Room.Kitchen.activeInHierarchy && !Level.levelUpCanvas.activeInHierarchy)
+        if (Room.Kitchen.activeInHierarchy && !Managers.Level.levelUpCanvas.activeInHierarchy)
         {
             // EatFirstLoop is accepted alongside Eat First and NoEat.
             if (Player.anim.GetCurrentAnimatorStateInfo(0).IsName("Eat First") || Player.anim.GetCurrentAnimatorStateInfo(0).IsName("NoEat") || Player.anim.GetCurrentAnimatorStateInfo(0).IsName("EatFirstLoop"))

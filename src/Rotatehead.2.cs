@@ -1,5 +1,5 @@
 using UnityEngine;
-using Managers;
+using static Managers;
  // mouse rotation on character when he is eating (older version)
 
 
@@ -28,7 +28,7 @@ public class Rotatehead : MonoBehaviour
         // Only the kitchen and the level-up canvas are checked here; other active rooms do not
         // block turning.
         if (Room.Kitchen.activeInHierarchy &&
-            !Level.levelUpCanvas.activeInHierarchy)
+            !Managers.Level.levelUpCanvas.activeInHierarchy)
         {
 
 

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Managers;
+using static Managers;
  // mouse rotation on character when he is eating
 
 
@@ -30,7 +30,7 @@ public class rotatehead : MonoBehaviour
 
         // Acts only while the kitchen is the one active room and the level-up canvas is hidden.
         if (Room.Kitchen.activeInHierarchy && !Room.WC.activeInHierarchy && !Room.livingRoom.activeInHierarchy && !Room.BedRoom.activeInHierarchy
-            && !Level.levelUpCanvas.activeInHierarchy)
+            && !Managers.Level.levelUpCanvas.activeInHierarchy)
             
         {
             if (Player.anim.GetCurrentAnimatorStateInfo(0).IsName("Eat First") || Player.anim.GetCurrentAnimatorStateInfo(0).IsName("NoEat"))

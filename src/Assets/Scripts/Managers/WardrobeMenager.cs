@@ -6,6 +6,7 @@ using Assets.Scripts.Managers;
 
 namespace Assets.Scripts.Managers
 {
+    using Managers = global::Managers;
     /// <summary>
     /// Enters and leaves wardrobe mode by swapping which UI is visible, saves the outfit on exit,
     /// and cycles eye textures.

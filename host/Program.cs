@@ -1,0 +1,198 @@
+// The start: does Unity's part for the game's scripts. It registers the scenes, loads scene 0, runs
+// frames and takes typed commands, one a line, printing after each what changed on screen.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Host
+{
+    public const float Frame = 1f / 60f;
+    private static readonly Dictionary<Component, string> shown = new Dictionary<Component, string>();
+    public static TextWriter output = Console.Out;
+
+    public static int Main(string[] args)
+    {
+        string prefs = "prefs.json";
+        for (int i = 0; i + 1 < args.Length; i++) if (args[i] == "--prefs") prefs = args[i + 1];
+        Start(prefs, new Dictionary<string, string> { { "art_1", "$0.99" }, { "art_2", "$4.99" }, { "art_3", "$9.99" }, { "art_4", "$19.99" }, { "art_5", "$2.99" } });
+        output.WriteLine("commands: click <button> | tap <object> | drag <object> <x> <y>|<object> [seconds] | send <object> <method> [args]");
+        output.WriteLine("          touch <x> <y> | release | key <KeyCode> | wait <seconds> | focus on|off | load <index|name> | quit");
+        output.Write(Report());
+        string line;
+        while (!Engine.quitRequested && (line = Console.ReadLine()) != null)
+        {
+            if (line.Trim() == "quit") break;
+            if (line.Trim().Length == 0) continue;
+            output.Write(Run(line));
+        }
+        PlayerPrefs.Save();
+        return 0;
+    }
+
+    /// <summary>Starts the game as a phone does: scene 0, then focus.</summary>
+    public static void Start(string prefsFile, Dictionary<string, string> storePrices = null)
+    {
+        Engine.Reset();
+        shown.Clear();
+        AndroidJavaObject.output = output;
+        UnityEngine.Purchasing.UnityPurchasing.prices.Clear();
+        UnityEngine.Purchasing.UnityPurchasing.refused.Clear();
+        foreach (var p in storePrices ?? new Dictionary<string, string>()) UnityEngine.Purchasing.UnityPurchasing.prices[p.Key] = p.Value;
+        PlayerPrefs.Load(prefsFile);
+        Scenes.Register();
+        Engine.LoadNow(0);
+        Engine.Focus(true);
+        Engine.RunFrame(Frame);
+    }
+
+    public static void Frames(float seconds)
+    {
+        int n = Math.Max(1, (int)Math.Round(seconds / Frame));
+        for (int i = 0; i < n && !Engine.quitRequested; i++) Engine.RunFrame(Frame);
+    }
+
+    public static GameObject Find(string name) => GameObject.Find(name);
+
+    private static Vector3 ScreenPoint(GameObject go)
+    {
+        var cam = Camera.main;
+        return cam == null ? Vector3.zero : cam.WorldToScreenPoint(go.transform.position);
+    }
+
+    private static bool Tappable(GameObject go) =>
+        go.GetComponents<Collider>().Any(c => c.enabled) || go.GetComponents<Collider2D>().Any(c => c.enabled);
+
+    private static float Num(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+
+    /// <summary>Runs one command and returns what it printed.</summary>
+    public static string Run(string line)
+    {
+        var w = new StringWriter();
+        var saved = output;
+        output = w;
+        AndroidJavaObject.output = w;
+        try { Execute(line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries)); }
+        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
+        {
+            w.WriteLine("bad command: " + line + " (" + e.Message + ")");
+        }
+        finally { output = saved; AndroidJavaObject.output = saved; }
+        w.Write(Report());
+        return w.ToString();
+    }
+
+    private static void Execute(string[] a)
+    {
+        GameObject go;
+        switch (a[0])
+        {
+            case "click":
+                go = Find(a[1]);
+                var button = go?.GetComponent<Button>();
+                if (button == null) { output.WriteLine("no active button named " + a[1]); return; }
+                if (!button.interactable || !button.enabled) { output.WriteLine(a[1] + " is not interactable"); return; }
+                button.onClick.Invoke();
+                Frames(Frame);
+                return;
+            case "tap":
+                go = Find(a[1]);
+                if (go == null || !Tappable(go)) { output.WriteLine("nothing to tap named " + a[1]); return; }
+                Vector3 p = ScreenPoint(go);
+                Input.SetPointer(p.x, p.y);
+                Input.Press();
+                Engine.Send(go, "OnMouseDown");
+                Frames(Frame);
+                Input.Release();
+                Engine.Send(go, "OnMouseUp");
+                Frames(Frame);
+                return;
+            case "drag":
+                go = Find(a[1]);
+                if (go == null || !Tappable(go)) { output.WriteLine("nothing to drag named " + a[1]); return; }
+                Vector3 from = ScreenPoint(go), to;
+                int next;
+                if (float.TryParse(a[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)) { to = new Vector3(x, Num(a[3]), 0); next = 4; }
+                else
+                {
+                    var target = Find(a[2]);
+                    if (target == null) { output.WriteLine("no active object named " + a[2]); return; }
+                    to = ScreenPoint(target); next = 3;
+                }
+                float seconds = a.Length > next ? Num(a[next]) : 0.5f;
+                int n = Math.Max(1, (int)Math.Round(seconds / Frame));
+                Input.SetPointer(from.x, from.y);
+                Input.Press();
+                Engine.Send(go, "OnMouseDown");
+                for (int i = 1; i <= n; i++)
+                {
+                    Vector3 q = Vector3.Lerp(from, to, (float)i / n);
+                    Input.SetPointer(q.x, q.y);
+                    Engine.Send(go, "OnMouseDrag");
+                    Engine.RunFrame(Frame);
+                }
+                Input.Release();
+                Engine.Send(go, "OnMouseUp");
+                Frames(Frame);
+                return;
+            case "send":
+                go = Find(a[1]);
+                if (go == null) { output.WriteLine("no active object named " + a[1]); return; }
+                if (a.Length <= 4) go.SendMessage(a[2], a.Length == 4 ? a[3] : null);
+                else
+                    foreach (var mb in go.GetComponents<MonoBehaviour>())
+                        Engine.Call(mb, a[2], a.Skip(3).Cast<object>().ToArray());
+                Frames(Frame);
+                return;
+            case "touch":
+                Input.SetPointer(Num(a[1]), Num(a[2]));
+                Input.Press();
+                Frames(Frame);
+                return;
+            case "release":
+                Input.Release();
+                Frames(Frame);
+                return;
+            case "key":
+                var key = (KeyCode)Enum.Parse(typeof(KeyCode), a[1], true);
+                Input.PressKey(key);
+                Frames(Frame);
+                Input.ReleaseKey(key);
+                return;
+            case "wait":
+                Frames(Num(a[1]));
+                return;
+            case "focus":
+                Engine.Focus(a[1] == "on");
+                Frames(Frame);
+                return;
+            case "load":
+                if (int.TryParse(a[1], out int index)) UnityEngine.SceneManagement.SceneManager.LoadScene(index);
+                else UnityEngine.SceneManagement.SceneManager.LoadScene(a[1]);
+                Frames(Frame);
+                return;
+            default:
+                output.WriteLine("unknown command: " + a[0]);
+                return;
+        }
+    }
+
+    /// <summary>The scene, the coins and each active text on screen that changed since the last report.</summary>
+    public static string Report()
+    {
+        var w = new StringWriter();
+        w.WriteLine("scene: " + Engine.sceneName + " | coins: " + PlayerPrefs.GetInt("coins", 50));
+        var texts = GameObject.FindObjectsOfType(typeof(Text)).Cast<Text>().Select(t => ((Component)t, t.text))
+            .Concat(GameObject.FindObjectsOfType(typeof(TextMesh)).Cast<TextMesh>().Select(t => ((Component)t, t.text)));
+        foreach (var (c, text) in texts)
+        {
+            if (shown.TryGetValue(c, out var old) && old == text) continue;
+            shown[c] = text;
+            if (!string.IsNullOrEmpty(text) || old != null) w.WriteLine("  " + c.name + ": " + text);
+        }
+        return w.ToString();
+    }
+}

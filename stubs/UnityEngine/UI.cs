@@ -1,0 +1,63 @@
+// Stand-in for the Unity engine (not Unity's code): UI widgets and events.
+using System;
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    [Serializable]
+    public class UnityEvent
+    {
+        private readonly List<UnityAction> listeners = new List<UnityAction>();
+        public void AddListener(UnityAction call) => listeners.Add(call);
+        public void RemoveAllListeners() => listeners.Clear();
+        public void Invoke() { foreach (var l in listeners.ToArray()) l(); }
+    }
+
+    [Serializable]
+    public class UnityEvent<T0>
+    {
+        private readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+        public void AddListener(UnityAction<T0> call) => listeners.Add(call);
+        public void RemoveAllListeners() => listeners.Clear();
+        public void Invoke(T0 arg) { foreach (var l in listeners.ToArray()) l(arg); }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public class Graphic : UIBehaviour { public Color color = Color.white; }
+
+    public class Text : Graphic { public string text = ""; }
+
+    public class Image : Graphic
+    {
+        public Sprite sprite;
+        public float fillAmount = 1f;
+    }
+
+    public class Selectable : UIBehaviour { public bool interactable = true; }
+
+    public class Button : Selectable
+    {
+        [Serializable] public class ButtonClickedEvent : UnityEvent { }
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+    }
+
+    /// <summary>Value kept within minValue..maxValue, as Unity's slider keeps it.</summary>
+    public class Slider : Selectable
+    {
+        private float _min, _max = 1f, _value;
+        public float minValue { get => _min; set { _min = value; this.value = _value; } }
+        public float maxValue { get => _max; set { _max = value; this.value = _value; } }
+        public float value { get => _value; set => _value = Mathf.Clamp(value, _min, _max); }
+    }
+
+    public class InputField : Selectable { public string text { get; set; } = ""; }
+
+    public class HorizontalLayoutGroup : UIBehaviour { }
+}
