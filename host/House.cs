@@ -328,7 +328,7 @@ public static class House
         curtain.Add<DragObject>();
         room.ZavesaOtvorena = Go("CurtainOpen", wc, -3, 1, 0).transform;
         room.ZavesaZatvorena = Go("CurtainClosed", wc, -5, 1, 0).transform;
-        var soapGo = Go("Soap", showerRoom, 3.5f, -1, 0, "sapun");
+        var soapGo = Go("Soap", showerRoom, 3.5f, 1, 0, "sapun");
         soapGo.Add<SpriteRenderer>();
         soapGo.Add<AudioSource>();
         soapGo.Box(0.3f, 0.3f, 1f, true);

@@ -20,6 +20,7 @@ public static class Host
         for (int i = 0; i + 1 < args.Length; i++) if (args[i] == "--prefs") prefs = args[i + 1];
         Start(prefs, new Dictionary<string, string> { { "art_1", "$0.99" }, { "art_2", "$4.99" }, { "art_3", "$9.99" }, { "art_4", "$19.99" }, { "art_5", "$2.99" } });
         output.WriteLine("commands: click <button> | tap <object> | drag <object> <x> <y>|<object> [seconds] | send <object> <method> [args]");
+        output.WriteLine("          (drag moves the pointer there in the first half of the seconds and holds it for the rest)");
         output.WriteLine("          touch <x> <y> | release | key <KeyCode> | wait <seconds> | focus on|off | load <index|name> | quit");
         output.Write(Report());
         string line;
@@ -56,6 +57,9 @@ public static class Host
     }
 
     public static GameObject Find(string name) => GameObject.Find(name);
+    /// <summary>The first active object of that name that a touch can reach (an enabled collider).</summary>
+    public static GameObject FindTappable(string name) =>
+        GameObject.FindObjectsOfType(typeof(Transform)).Cast<Transform>().Select(t => t.gameObject).FirstOrDefault(g => g.name == name && Tappable(g));
 
     private static Vector3 ScreenPoint(GameObject go)
     {
@@ -75,11 +79,18 @@ public static class Host
         var saved = output;
         output = w;
         AndroidJavaObject.output = w;
-        try { Execute(line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries)); }
+        try
+        {
+            int loads = Engine.loads;
+            Execute(line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries));
+            // A scene that loaded at the end of the last frame gets its first frame (its Starts).
+            if (Engine.loads != loads) Frames(Frame);
+        }
         catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
         {
             w.WriteLine("bad command: " + line + " (" + e.Message + ")");
         }
+        catch (Exception e) { Engine.LogException(e); }
         finally { output = saved; AndroidJavaObject.output = saved; }
         w.Write(Report());
         return w.ToString();
@@ -99,7 +110,7 @@ public static class Host
                 Frames(Frame);
                 return;
             case "tap":
-                go = Find(a[1]);
+                go = FindTappable(a[1]);
                 if (go == null || !Tappable(go)) { output.WriteLine("nothing to tap named " + a[1]); return; }
                 Vector3 p = ScreenPoint(go);
                 Input.SetPointer(p.x, p.y);
@@ -111,7 +122,7 @@ public static class Host
                 Frames(Frame);
                 return;
             case "drag":
-                go = Find(a[1]);
+                go = FindTappable(a[1]);
                 if (go == null || !Tappable(go)) { output.WriteLine("nothing to drag named " + a[1]); return; }
                 Vector3 from = ScreenPoint(go), to;
                 int next;
@@ -127,9 +138,10 @@ public static class Host
                 Input.SetPointer(from.x, from.y);
                 Input.Press();
                 Engine.Send(go, "OnMouseDown");
+                int moving = Math.Max(1, n / 2);
                 for (int i = 1; i <= n; i++)
                 {
-                    Vector3 q = Vector3.Lerp(from, to, (float)i / n);
+                    Vector3 q = Vector3.Lerp(from, to, (float)i / moving);
                     Input.SetPointer(q.x, q.y);
                     Engine.Send(go, "OnMouseDrag");
                     Engine.RunFrame(Frame);
@@ -185,7 +197,7 @@ public static class Host
     {
         var w = new StringWriter();
         w.WriteLine("scene: " + Engine.sceneName + " | coins: " + PlayerPrefs.GetInt("coins", 50));
-        var texts = GameObject.FindObjectsOfType(typeof(Text)).Cast<Text>().Select(t => ((Component)t, t.text))
+        var texts = GameObject.FindObjectsOfType(typeof(Text)).Cast<Text>().Where(t => t.enabled).Select(t => ((Component)t, t.text))
             .Concat(GameObject.FindObjectsOfType(typeof(TextMesh)).Cast<TextMesh>().Select(t => ((Component)t, t.text)));
         foreach (var (c, text) in texts)
         {

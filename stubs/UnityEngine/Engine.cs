@@ -34,6 +34,8 @@ namespace UnityEngine
         internal static readonly List<(Object obj, float at)> destroyQueue = new List<(Object, float)>();
         internal static readonly List<PendingInvoke> invokes = new List<PendingInvoke>();
         internal static int counter, suspend, frame;
+        /// <summary>How many scene loads have happened.</summary>
+        public static int loads { get; private set; }
         internal static bool makingAssets, inFixed;
         private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         private static readonly Dictionary<int, (string name, Action build)> scenes = new Dictionary<int, (string, Action)>();
@@ -97,6 +99,7 @@ namespace UnityEngine
             if (pendingScene < 0) return;
             int index = pendingScene;
             pendingScene = -1;
+            loads++;
             foreach (var g in objects.Where(g => g.transform.parent == null && !g.keepOnLoad).ToList()) DestroyNow(g);
             sceneIndex = index;
             int first = behaviours.Count;
@@ -208,7 +211,7 @@ namespace UnityEngine
             catch (TargetInvocationException e) { LogException(e.InnerException); return null; }
         }
 
-        internal static void LogException(Exception e)
+        public static void LogException(Exception e)
         {
             errors.Add(e);
             Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
@@ -243,12 +246,13 @@ namespace UnityEngine
             if (!mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy) Call(mb, "OnEnable");
         }
 
-        internal static void HierarchyActiveChanged(GameObject go, bool nowActive)
+        internal static void HierarchyActiveChanged(GameObject go, bool nowActive, bool destroying = false)
         {
             if (suspend > 0 || go.isAsset) return;
             foreach (var c in go.components.OfType<MonoBehaviour>().ToList())
             {
-                if (c.destroyed || go.activeInHierarchy != nowActive) break;
+                if (c.destroyed) continue;
+                if (!destroying && go.activeInHierarchy != nowActive) break;
                 if (nowActive)
                 {
                     if (!c.awoken) Wake(c);
@@ -261,7 +265,7 @@ namespace UnityEngine
                 }
             }
             foreach (var child in go.transform.children.ToList())
-                if (child.gameObject.activeSelf) HierarchyActiveChanged(child.gameObject, nowActive);
+                if (child.gameObject.activeSelf) HierarchyActiveChanged(child.gameObject, nowActive, destroying);
         }
 
         internal static void DestroyNow(Object obj)
@@ -269,7 +273,7 @@ namespace UnityEngine
             if (obj == null) return;
             if (obj is GameObject go)
             {
-                if (go.activeInHierarchy) HierarchyActiveChanged(go, false);
+                if (go.activeInHierarchy) HierarchyActiveChanged(go, false, true);
                 DestroyTree(go);
                 go.transform.parent?.children.Remove(go.transform);
             }
