@@ -125,19 +125,21 @@ public static class Host
                 go = FindTappable(a[1]);
                 if (go == null || !Tappable(go)) { output.WriteLine("nothing to drag named " + a[1]); return; }
                 Vector3 from = ScreenPoint(go), to;
+                Input.SetPointer(from.x, from.y);
+                Input.Press();
+                Engine.Send(go, "OnMouseDown");
                 int next;
                 if (float.TryParse(a[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)) { to = new Vector3(x, Num(a[3]), 0); next = 4; }
                 else
                 {
+                    // The target is looked up once the press has been handled (it may show a zone).
                     var target = Find(a[2]);
-                    if (target == null) { output.WriteLine("no active object named " + a[2]); return; }
-                    to = ScreenPoint(target); next = 3;
+                    if (target == null) { output.WriteLine("no active object named " + a[2]); to = from; }
+                    else to = ScreenPoint(target);
+                    next = 3;
                 }
                 float seconds = a.Length > next ? Num(a[next]) : 0.5f;
                 int n = Math.Max(1, (int)Math.Round(seconds / Frame));
-                Input.SetPointer(from.x, from.y);
-                Input.Press();
-                Engine.Send(go, "OnMouseDown");
                 int moving = Math.Max(1, n / 2);
                 for (int i = 1; i <= n; i++)
                 {

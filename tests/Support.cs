@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts the host as `dotnet run --project host` does and feeds it commands.</summary>
+public static class Game
+{
+    public static readonly Dictionary<string, string> Prices = new Dictionary<string, string> { { "art_1", "$0.99" }, { "art_5", "$2.99" } };
+
+    /// <summary>A fresh start; prefs live in a temporary file, set beforehand by <paramref name="prefs"/>.</summary>
+    public static string Start(Action prefs = null, string file = null, int seed = 7)
+    {
+        file ??= Path.Combine(Path.GetTempPath(), "pet-test-" + Guid.NewGuid().ToString("N") + ".json");
+        if (prefs != null)
+        {
+            PlayerPrefs.Load(file);
+            prefs();
+            PlayerPrefs.Save();
+        }
+        Host.output = new StringWriter();
+        Host.Start(file, Prices);
+        UnityEngine.Random.InitState(seed);
+        // A player's first touch comes after the rooms have settled (RoomManager restores its room at 0.1 s).
+        Host.Run("wait 0.2");
+        return file;
+    }
+
+    public static string Run(params string[] commands) => string.Concat(commands.Select(Host.Run));
+
+    public static GameObject Go(string name) => GameObject.Find(name) ?? throw new Exception("no active " + name);
+    public static T Get<T>(string name) => Go(name).GetComponent<T>();
+
+    /// <summary>Runs frames until the condition holds, at most the given seconds.</summary>
+    public static bool Until(Func<bool> condition, float seconds)
+    {
+        for (float t = 0; t < seconds; t += Host.Frame)
+        {
+            if (condition()) return true;
+            Engine.RunFrame(Host.Frame);
+        }
+        return condition();
+    }
+
+    public static int Coins => PlayerPrefs.GetInt("coins", 50);
+    public static List<string> Calls => AndroidJavaObject.calls;
+}
