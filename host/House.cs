@@ -75,7 +75,7 @@ public static class House
         }
         for (int i = 0; i < 4; i++)
         {
-            var bubble = Go("Bubble" + (i + 1), character, -0.45f + 0.3f * i, 1f + 0.1f * (i % 2), 0, "sope-sphere");
+            var bubble = Go("Bubble" + (i + 1), character, -0.45f + 0.3f * i, 1.9f, 0, "sope-sphere");
             bubble.Add<MeshRenderer>().enabled = false;
             bubble.Box(0.2f, 0.2f, 30f, true).enabled = false;
         }
@@ -328,13 +328,13 @@ public static class House
         curtain.Add<DragObject>();
         room.ZavesaOtvorena = Go("CurtainOpen", wc, -3, 1, 0).transform;
         room.ZavesaZatvorena = Go("CurtainClosed", wc, -5, 1, 0).transform;
-        var soapGo = Go("Soap", showerRoom, 3.5f, 1, 0, "sapun");
+        var soapGo = Go("Soap", showerRoom, 3.5f, 1.8f, 0, "sapun");
         soapGo.Add<SpriteRenderer>();
         soapGo.Add<AudioSource>();
         soapGo.Box(0.3f, 0.3f, 1f, true);
         var soap = soapGo.Add<Soap>();
         soap.soapCollider = soapZone;
-        var head2 = Go("ShowerHead", showerRoom, 2.3f, 2.3f, 0);
+        var head2 = Go("ShowerHead", showerRoom, 2.8f, 2.3f, 0);
         head2.Add<AudioSource>();
         head2.Box(0.3f, 0.3f);
         var showerController = head2.Add<ShowerController>();
@@ -342,8 +342,11 @@ public static class House
         showerController.Unistivac = Engine.MakeAsset(() =>
         {
             var drop = Go("Unistivac", tag: "Unistivac");
-            drop.Add<Rigidbody>();
-            drop.Box(0.2f, 0.2f, 25f, true);
+            var body = drop.Add<Rigidbody>();
+            body.useGravity = false;
+            body.mass = 0.01f;
+            drop.Add<Moving>();
+            drop.Box(0.05f, 0.05f, 25f, true);
             drop.Add<BubbleDestroyer>();
             drop.Add<destroyz>();
             return drop;
