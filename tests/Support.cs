@@ -22,6 +22,10 @@ public static class Game
             prefs();
             PlayerPrefs.Save();
         }
+        // Statics of the scripts start as in a new process.
+        adsUnity.IMA_rewardVideo = false; adsUnity.No_ads = 0; Loading.isFocus1 = false; MiniGames.OpenMiniPanel = false; Ui.OpenPanel = false;
+        Soap.KOlkoBalonceta = 0; DragFood._canEat = false; SwitchScript.noMoreLevels = false; ObstacleScript.generated = false;
+        HappinesMiniGames.ValueAdd = 0; Stroksi.StrokaLevel = 0; Time.timeScale = 1;
         Host.output = new StringWriter();
         Host.Start(file, Prices);
         UnityEngine.Random.InitState(seed);

@@ -57,6 +57,12 @@ namespace UnityEngine
         /// <summary>Forgets every object, scene and setting, for a fresh start in the same process.</summary>
         public static void Reset()
         {
+            // Whatever a script still holds from before compares equal to null, as after a restart.
+            foreach (var g in objects)
+            {
+                foreach (var c in g.components) c.destroyed = true;
+                g.destroyed = true;
+            }
             objects.Clear(); behaviours.Clear(); coroutines.Clear(); destroyQueue.Clear(); invokes.Clear(); scenes.Clear();
             pendingOps.Clear(); errors.Clear();
             pendingScene = -1; sceneIndex = -1; quitRequested = false; suspend = 0; frame = 0;
@@ -201,6 +207,7 @@ namespace UnityEngine
             if (m == null) return null;
             var ps = m.GetParameters();
             if (ps.Length != (args?.Length ?? 0)) args = ps.Length == 0 ? null : new object[ps.Length];
+            else for (int i = 0; i < ps.Length; i++) args[i] = Convert(args[i], ps[i].ParameterType);
             try
             {
                 var r = m.Invoke(mb, args);
