@@ -135,8 +135,7 @@ public static class Games
         var main = cam.gameObject.Add<global::DropTheBox>();
         var ground = Go("Ground", (Component)null, 0, -4);
         ground.Box2D(10, 1);
-        var crane = Go("Crane");
-        main.rope = Go("Rope", crane, 0, 3).transform;
+        main.rope = Go("Rope", (Component)null, 0, 3).transform;
         main.defaultBoxPosition = Go("BoxHolder", main.rope, 0, -1).transform;
         main.boxSprites = Sprites("box1", "box2");
         main.boxPrefab = Engine.MakeAsset(() =>
@@ -201,6 +200,7 @@ public static class Games
         Menus(main.startMenu, main.gameMenu, main.gameOverMenu, main.StartGame, main.GoHome, main.WatchVideo);
         Btn("Replay", main.gameOverMenu, main.Replay);
         Btn("Resume", main.exitMenu, main.ResumeGame);
+        Btn("ExitHome", main.exitMenu, main.ResumeGame, main.GoHome);
     }
 
     public static void SpaceRocket()
@@ -266,6 +266,7 @@ public static class Games
         Menus(rocket.startMenu, rocket.gameMenu, rocket.gameOverMenu, rocket.StartGame, rocket.GoHome, rocket.WatchVideo);
         Btn("Replay", rocket.gameOverMenu, rocket.Replay);
         Btn("Resume", rocket.exitMenu, rocket.ResumeGame);
+        Btn("ExitHome", rocket.exitMenu, rocket.ResumeGame, rocket.GoHome);
     }
 
     public static void TowerJump()

@@ -394,7 +394,6 @@ public class RocketControl : MonoBehaviour
 
                             StartCoroutine(FlashLight());
 
-                            StartGame();
 
                         }
 
