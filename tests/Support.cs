@@ -15,7 +15,7 @@ public static class Game
     /// <summary>A fresh start; prefs live in a temporary file, set beforehand by <paramref name="prefs"/>.</summary>
     public static string Start(Action prefs = null, string file = null, int seed = 7)
     {
-        file ??= Path.Combine(Path.GetTempPath(), "pet-test-" + Guid.NewGuid().ToString("N") + ".json");
+        file ??= Path.Combine(Folder, Guid.NewGuid().ToString("N") + ".json");
         if (prefs != null)
         {
             PlayerPrefs.Load(file);
@@ -32,6 +32,16 @@ public static class Game
         // A player's first touch comes after the rooms have settled (RoomManager restores its room at 0.1 s).
         Host.Run("wait 0.2");
         return file;
+    }
+
+    /// <summary>A temporary folder for the prefs files, removed when the tests end.</summary>
+    private static readonly string Folder = MakeFolder();
+    private static string MakeFolder()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "pet-tests-" + Environment.ProcessId);
+        Directory.CreateDirectory(dir);
+        AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { Directory.Delete(dir, true); } catch (IOException) { } };
+        return dir;
     }
 
     public static string Run(params string[] commands) => string.Concat(commands.Select(Host.Run));
