@@ -157,7 +157,7 @@ public static class House
         room.MicObject = Btn("Mic", hud, room.Listen).gameObject;
         Btn("Speak", hud, room.Speak);
         Btn("EndSpeak", hud, room.EndSpeak);
-        Btn("SaveName", hud, room.SaveName);
+        var saveName = Btn("SaveName", hud, room.SaveName);
         Btn("Makeup", hud, room.gotosminka);
         Btn("Resume", room.QuitPanel, room.NoQuit);
         Btn("QuitGame", room.QuitPanel, room.Quit);
@@ -388,8 +388,7 @@ public static class House
         Btn("Buy99000", shop, ads.Buy5000);
         Btn("NoAds", shop, ads.No_Ads);
         Btn("CloseCoinShop", shop, () => shop.SetActive(false));
-        var videoOffer = Off("VideoOffer");
-        videoOffer.Add<DugmeVideo>().Dugme = Btn("VideoOfferButton", videoOffer).gameObject;
+        arrangement.SettingsPanel.Add<DugmeVideo>().Dugme = Btn("SettingsVideo", arrangement.SettingsPanel, arrangement.ShowVideospeed).gameObject;
 
         // Gym.
         var workout = Go("GymWorkOut", gym).Add<GymWorkOut>();
@@ -403,8 +402,11 @@ public static class House
         // Interface helpers and texts in the language file.
         var icons = Go("Icons").Add<Iconclick>();
         Btn("IconKlik", hud, icons.Klik);
-        Go("UISound").Add<AudioSource>().gameObject.Add<UISoundPlayer>();
-        Go("KlikSounds").Add<Kliksounds>();
+        var uiSound = Go("UISound").Add<AudioSource>().gameObject.Add<UISoundPlayer>();
+        var klik = Go("KlikSounds").Add<Kliksounds>();
+        foreach (var b in new[] { room.PlayButton, room.EatButton, room.WcButton, room.SleepButton }) b.onClick.AddListener(klik.klik);
+        foreach (var b in new[] { "Buy1000", "Buy12000", "Buy35000", "Buy99000", "NoAds" }) shop.transform.Find(b).GetComponent<Button>().onClick.AddListener(uiSound.PlayCoinSound);
+        saveName.onClick.AddListener(uiSound.PlayConfirmationSound);
         var texts = Go("Texts", hud);
         var label = Go("PlayLabel", texts);
         label.Add<Text>();

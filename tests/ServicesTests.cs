@@ -40,7 +40,9 @@ public class ServicesTests
         Run("send Ads IzAS_statusRewardVideo ready");
         Assert.True(adsUnity.IMA_rewardVideo);
         Assert.True(Managers.Room.Gift.activeSelf);
-        Run("tap Gift");
+        Run("click Settings");
+        Assert.True(Go("SettingsVideo").activeSelf);
+        Run("click SettingsBack", "tap Gift");
         Assert.True(Managers.Room.Giftpanel.activeSelf);
         Run("click GiftVideo");
         Assert.Contains("ShowRewardVide0(Gift)", Calls);
@@ -62,6 +64,7 @@ public class ServicesTests
         Assert.Equal("", Get<Text>("Price2").text);
         Run("click Buy1000", "click NoAds");
         Assert.Equal(50, Coins);
+        Assert.Same(Get<UISoundPlayer>("UISound").CoinSound, Get<AudioSource>("UISound").clip);
         Assert.Equal(new[] { "art_1", "art_5" }, UnityPurchasing.refused);
         Assert.Equal(0, adsUnity.No_ads);
         var buyer = Get<Purchaser>("Ads");
