@@ -12,7 +12,7 @@ namespace UnityEngine
     {
         private const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-        public static Object Clone(Object original, Vector3? position, Quaternion? rotation, Transform parent)
+        public static Object Clone(Object original, Vector3? position, Quaternion? rotation)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject srcRoot = original as GameObject ?? (original as Component)?.gameObject;
@@ -32,14 +32,11 @@ namespace UnityEngine
                 foreach (var pair in map.ToList())
                     if (pair.Key is Component src && !(src is Transform)) CopyFields(src, pair.Value, src.GetType(), map);
                 root.name = srcRoot.name + "(Clone)";
-                if (parent != null) root.transform.SetParent(parent, false);
                 if (position.HasValue) root.transform.position = position.Value;
                 if (rotation.HasValue) root.transform.rotation = rotation.Value;
             }
             finally { Engine.suspend--; }
-            if (Engine.suspend == 0)
-                foreach (var mb in Engine.behaviours.Skip(first).ToList())
-                    if (!mb.awoken && !mb.destroyed && mb.gameObject.activeInHierarchy) Engine.Wake(mb);
+            if (Engine.suspend == 0) Engine.WakeFrom(first);
             return original is GameObject ? root : map[original];
         }
 
@@ -53,7 +50,7 @@ namespace UnityEngine
 
         private static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map)
         {
-            var dst = new GameObject(src.name, false) { tag = src.tag, layer = src.layer };
+            var dst = new GameObject(src.name, false) { tag = src.tag };
             if (!src.activeSelf) dst.SetActive(false);
             map[src] = dst;
             map[src.transform] = dst.transform;
@@ -86,9 +83,7 @@ namespace UnityEngine
                 if (t == typeof(MonoBehaviour) || t == typeof(Component) || t == typeof(Object)) continue;
                 foreach (var f in t.GetFields(All))
                 {
-                    if (f.IsStatic || f.IsInitOnly) continue;
-                    bool serialized = EngineType(t) || (f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute))) || f.IsDefined(typeof(SerializeField));
-                    if (!serialized) continue;
+                    if (f.IsStatic || f.IsInitOnly || !(EngineType(t) || Engine.Serialized(f, true))) continue;
                     f.SetValue(dst, CopyValue(f.GetValue(src), map));
                 }
             }
@@ -115,7 +110,7 @@ namespace UnityEngine
                     return nl;
             }
             var type = v.GetType();
-            if (type.IsClass && !typeof(Delegate).IsAssignableFrom(type) && type.IsDefined(typeof(SerializableAttribute), false))
+            if (Engine.IsSerializableClass(type))
             {
                 var copy = Activator.CreateInstance(type, true);
                 CopyFields(v, copy, type, map);

@@ -13,7 +13,7 @@ namespace UnityEngine
     public class WaitForFixedUpdate : YieldInstruction { }
     public class WaitForEndOfFrame : YieldInstruction { }
     public class WaitWhile : YieldInstruction { internal Func<bool> predicate; public WaitWhile(Func<bool> predicate) { this.predicate = predicate; } }
-    public class AsyncOperation : YieldInstruction { public bool isDone { get; internal set; } public float progress => isDone ? 1f : 0f; }
+    public class AsyncOperation : YieldInstruction { public bool isDone { get; internal set; } }
 
     public class Coroutine : YieldInstruction
     {
@@ -67,7 +67,7 @@ namespace UnityEngine
             pendingOps.Clear(); errors.Clear();
             pendingScene = -1; sceneIndex = -1; quitRequested = false; suspend = 0; frame = 0;
             Time.Reset(); Input.Reset(); PlayerPrefs.DeleteAll(); Resources.Reset();
-            Camera.ResetStatics(); RenderSettings.ambientIntensity = 1f; Screen.orientation = ScreenOrientation.Portrait;
+            RenderSettings.ambientIntensity = 1f; Screen.orientation = ScreenOrientation.Portrait;
             AndroidJavaObject.calls.Clear();
         }
 
@@ -115,16 +115,16 @@ namespace UnityEngine
             var fresh = behaviours.Skip(first).ToList();
             foreach (var mb in fresh) if (mb.GetType().Assembly != typeof(Object).Assembly) Fill(mb, mb.GetType(), 0);
             suspend--;
-            foreach (var mb in behaviours.Skip(first).ToList())
-                if (!mb.awoken && !mb.destroyed && mb.gameObject.activeInHierarchy) Wake(mb);
+            WakeFrom(first);
             foreach (var op in pendingOps) op.isDone = true;
             pendingOps.Clear();
         }
 
         // ---------------------------------------------------------------- inspector fill
-        private static bool Serialized(FieldInfo f) =>
+        /// <summary>Whether a scene file would hold the field: public or [SerializeField]; the inspector shows it unless hidden.</summary>
+        internal static bool Serialized(FieldInfo f, bool hiddenToo = false) =>
             !f.IsStatic && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute)) &&
-            ((f.IsPublic && !f.IsDefined(typeof(HideInInspector))) || f.IsDefined(typeof(SerializeField)));
+            ((f.IsPublic && (hiddenToo || !f.IsDefined(typeof(HideInInspector)))) || f.IsDefined(typeof(SerializeField)));
 
         private static IEnumerable<FieldInfo> SerializedFields(Type t)
         {
@@ -154,7 +154,8 @@ namespace UnityEngine
             }
         }
 
-        private static bool IsSerializableClass(Type t) => t.IsClass && t != typeof(string) && !typeof(Object).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false);
+        internal static bool IsSerializableClass(Type t) => t.IsClass && t != typeof(string) && !typeof(Object).IsAssignableFrom(t) &&
+            !typeof(Delegate).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false);
 
         private static object Blank(Type t, string name)
         {
@@ -224,7 +225,7 @@ namespace UnityEngine
             Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
         }
 
-        /// <summary>Sends a message to every behaviour of an object and of its children's... of the object alone.</summary>
+        /// <summary>Sends a message to every awake behaviour on the object (not its children).</summary>
         public static void Send(GameObject go, string name, params object[] args)
         {
             foreach (var mb in go.components.OfType<MonoBehaviour>().ToList())
@@ -244,6 +245,13 @@ namespace UnityEngine
             if (!(c is MonoBehaviour mb)) return;
             behaviours.Add(mb);
             if (suspend == 0 && c.gameObject.activeInHierarchy) Wake(mb);
+        }
+
+        /// <summary>Wakes the behaviours created since the given count whose objects are active.</summary>
+        internal static void WakeFrom(int first)
+        {
+            foreach (var mb in behaviours.Skip(first).ToList())
+                if (!mb.awoken && !mb.destroyed && mb.gameObject.activeInHierarchy) Wake(mb);
         }
 
         internal static void Wake(MonoBehaviour mb)

@@ -7,8 +7,8 @@ namespace UnityEngine
 {
     public class Texture : Object { }
     public class Texture2D : Texture { }
-    public class Sprite : Object { public Texture2D texture; }
-    public class AudioClip : Object { public float length; }
+    public class Sprite : Object { }
+    public class AudioClip : Object { }
 
     public class Shader : Object
     {
@@ -23,10 +23,8 @@ namespace UnityEngine
         public Color color = Color.white;
         public Texture mainTexture;
         public Material(Shader shader) { this.shader = shader; name = shader?.name ?? "Material"; }
-        public Material(Material source) { CopyPropertiesFromMaterial(source); shader = source.shader; name = source.name; }
         private Material() : this((Shader)null) { }
         public void SetTextureOffset(string property, Vector2 offset) { offsets[property] = offset; }
-        public Vector2 GetTextureOffset(string property) => offsets.TryGetValue(property, out var v) ? v : Vector2.zero;
         public void CopyPropertiesFromMaterial(Material m)
         {
             color = m.color;
@@ -37,7 +35,6 @@ namespace UnityEngine
 
     public class Mesh : Object
     {
-        public Vector3[] vertices = new Vector3[0];
         public Vector3[] normals = new Vector3[0];
         private List<int[]> triangles = new List<int[]> { new int[0] };
         public int subMeshCount => triangles.Count;
@@ -49,14 +46,13 @@ namespace UnityEngine
         }
     }
 
-    public class MeshFilter : Component { public Mesh mesh = new Mesh(); public Mesh sharedMesh { get => mesh; set => mesh = value; } }
+    public class MeshFilter : Component { public Mesh mesh = new Mesh(); }
 
     public class Renderer : Component
     {
         private Material _material;
         public bool enabled = true;
         public Material material { get => _material ?? (_material = new Material((Shader)null)); set => _material = value; }
-        public Material sharedMaterial { get => material; set => material = value; }
     }
     public class MeshRenderer : Renderer { }
     public class SpriteRenderer : Renderer
@@ -67,7 +63,7 @@ namespace UnityEngine
         public int sortingOrder;
     }
 
-    public class Light : Behaviour { public float intensity = 1f; }
+    public class Light : Behaviour { }
 
     public class ParticleSystem : Component
     {
@@ -88,7 +84,6 @@ namespace UnityEngine
         private readonly Dictionary<int, string> states = new Dictionary<int, string>();
         private readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         private readonly Dictionary<string, int> ints = new Dictionary<string, int>();
-        private readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         private readonly HashSet<string> triggers = new HashSet<string>();
         private readonly Dictionary<int, float> weights = new Dictionary<int, float>();
 
@@ -98,14 +93,11 @@ namespace UnityEngine
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) =>
             new AnimatorStateInfo { state = states.TryGetValue(layer, out var s) ? s : null };
         public void SetTrigger(string name) => triggers.Add(name);
-        public void ResetTrigger(string name) => triggers.Remove(name);
         public bool IsTriggerSet(string name) => triggers.Contains(name);
         public void SetFloat(string name, float v) => floats[name] = v;
         public float GetFloat(string name) => floats.TryGetValue(name, out var v) ? v : 0f;
         public void SetInteger(string name, int v) => ints[name] = v;
         public int GetInteger(string name) => ints.TryGetValue(name, out var v) ? v : 0;
-        public void SetBool(string name, bool v) => bools[name] = v;
-        public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
         public void SetLayerWeight(int layer, float w) => weights[layer] = Mathf.Clamp01(w);
         public float GetLayerWeight(int layer) => weights.TryGetValue(layer, out var w) ? w : layer == 0 ? 1f : 0f;
     }
@@ -128,9 +120,7 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        public bool orthographic = true;
         public float aspect => (float)Screen.width / Screen.height;
-        internal static void ResetStatics() { }
         public static Camera main =>
             Engine.objects.Where(g => g.activeInHierarchy && g.tag == "MainCamera")
                 .Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);

@@ -7,7 +7,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
     public enum ForceMode2D { Force = 0, Impulse = 1 }
 
     public class Collider : Component
@@ -87,15 +86,11 @@ namespace UnityEngine
         public Collider2D collider { get; internal set; }
         public GameObject gameObject => collider.gameObject;
         public Transform transform => collider.transform;
-        public Rigidbody2D rigidbody => collider.GetComponent<Rigidbody2D>();
     }
 
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
-        public Transform transform => collider?.transform;
     }
 
     public static class Physics
@@ -207,7 +202,7 @@ namespace UnityEngine
                 if (!miss && tmin < best)
                 {
                     best = tmin;
-                    hit = new RaycastHit { collider = c, distance = tmin, point = ray.GetPoint(tmin) };
+                    hit = new RaycastHit { collider = c };
                 }
             }
             return hit.collider != null;

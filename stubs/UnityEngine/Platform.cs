@@ -28,8 +28,7 @@ namespace UnityEngine
 
     public class AndroidJavaClass : AndroidJavaObject
     {
-        public string className { get; }
-        public AndroidJavaClass(string className) { this.className = className; }
+        public AndroidJavaClass(string className) { }
     }
 }
 

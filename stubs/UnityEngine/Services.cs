@@ -12,33 +12,28 @@ namespace UnityEngine
     {
         private static float _delta;
         public static float time { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float fixedTime { get; internal set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
         public static float deltaTime => Engine.inFixed ? fixedDeltaTime : _delta;
         public static float smoothDeltaTime => _delta;
-        public static float realtimeSinceStartup { get; private set; }
         internal static void Advance(float seconds)
         {
-            unscaledDeltaTime = seconds;
             _delta = seconds * timeScale;
             time += _delta;
-            realtimeSinceStartup += seconds;
         }
-        internal static void Reset() { time = 0; fixedTime = 0; _delta = 0; timeScale = 1; realtimeSinceStartup = 0; }
+        internal static void Reset() { time = 0; fixedTime = 0; _delta = 0; timeScale = 1; }
     }
 
     public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Mouse0 = 323 }
 
     public static class Input
     {
-        private static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        private static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
         private static bool mouseHeld, mouseDown, mouseUp;
         public static Vector3 mousePosition { get; private set; }
         public static bool GetKey(KeyCode k) => held.Contains(k);
         public static bool GetKeyDown(KeyCode k) => down.Contains(k);
-        public static bool GetKeyUp(KeyCode k) => up.Contains(k);
         public static bool GetMouseButton(int b) => b == 0 && mouseHeld;
         public static bool GetMouseButtonDown(int b) => b == 0 && mouseDown;
         public static bool GetMouseButtonUp(int b) => b == 0 && mouseUp;
@@ -48,8 +43,8 @@ namespace UnityEngine
         public static void Press() { if (!mouseHeld) mouseDown = true; mouseHeld = true; }
         public static void Release() { if (mouseHeld) mouseUp = true; mouseHeld = false; }
         public static void PressKey(KeyCode k) { if (held.Add(k)) down.Add(k); }
-        public static void ReleaseKey(KeyCode k) { if (held.Remove(k)) up.Add(k); }
-        internal static void EndFrame() { mouseDown = mouseUp = false; down.Clear(); up.Clear(); }
+        public static void ReleaseKey(KeyCode k) { held.Remove(k); }
+        internal static void EndFrame() { mouseDown = mouseUp = false; down.Clear(); }
         internal static void Reset() { held.Clear(); EndFrame(); mouseHeld = false; mousePosition = Vector3.zero; }
     }
 
@@ -58,7 +53,6 @@ namespace UnityEngine
         /// <summary>Where the log goes: standard error, as the device log.</summary>
         public static TextWriter output = Console.Error;
         public static void Log(object message) => output.WriteLine(message);
-        public static void LogWarning(object message) => output.WriteLine("Warning: " + message);
         public static void LogError(object message) => output.WriteLine("Error: " + message);
     }
 
@@ -122,8 +116,7 @@ namespace UnityEngine
 
     public class TextAsset : Object
     {
-        public string text { get; internal set; }
-        public TextAsset() { }
+        public string text { get; }
         public TextAsset(string text) { this.text = text; }
     }
 
@@ -151,7 +144,6 @@ namespace UnityEngine
         }
 
         public static Object Load(string path) => Load(path, typeof(Object));
-        public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
         /// <summary>The same object for the same file, named after the file.</summary>
         public static Object Load(string path, Type type)
         {
@@ -165,7 +157,7 @@ namespace UnityEngine
                 case ".txt": case ".json": case ".bytes": o = new TextAsset(File.ReadAllText(file)); break;
                 case ".png": case ".jpg":
                     var tex = new Texture2D { name = name };
-                    o = type == typeof(Sprite) ? new Sprite { texture = tex } : (Object)tex;
+                    o = type == typeof(Sprite) ? new Sprite() : (Object)tex;
                     break;
                 case ".mat": o = new Material((Shader)null); break;
                 case ".prefab": o = new GameObject(name, true); break;
@@ -181,15 +173,12 @@ namespace UnityEngine
     /// <summary>Reads a file path or a file:// URL at once.</summary>
     public class WWW : IDisposable
     {
-        public string url { get; }
         public string text { get; }
-        public string error { get; }
         public bool isDone => true;
         public WWW(string url)
         {
-            this.url = url;
             string path = url.StartsWith("file://") ? url.Substring(7) : url;
-            try { text = File.ReadAllText(path); } catch (Exception e) { error = e.Message; text = ""; }
+            text = File.Exists(path) ? File.ReadAllText(path) : "";
         }
         public void Dispose() { }
     }
