@@ -70,6 +70,24 @@ public static class Host
     private static bool Tappable(GameObject go) =>
         go.GetComponents<Collider>().Any(c => c.enabled) || go.GetComponents<Collider2D>().Any(c => c.enabled);
 
+    /// <summary>Puts the pointer down on the object, as a touch on its collider does.</summary>
+    private static Vector3 PressOn(GameObject go)
+    {
+        Vector3 p = ScreenPoint(go);
+        Input.SetPointer(p.x, p.y);
+        Input.Press();
+        Engine.Send(go, "OnMouseDown");
+        return p;
+    }
+
+    /// <summary>Lifts the pointer off the object and runs the frame that sees it.</summary>
+    private static void Lift(GameObject go)
+    {
+        Input.Release();
+        Engine.Send(go, "OnMouseUp");
+        Frames(Frame);
+    }
+
     private static float Num(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 
     /// <summary>Runs one command and returns what it printed.</summary>
@@ -111,23 +129,15 @@ public static class Host
                 return;
             case "tap":
                 go = FindTappable(a[1]);
-                if (go == null || !Tappable(go)) { output.WriteLine("nothing to tap named " + a[1]); return; }
-                Vector3 p = ScreenPoint(go);
-                Input.SetPointer(p.x, p.y);
-                Input.Press();
-                Engine.Send(go, "OnMouseDown");
+                if (go == null) { output.WriteLine("nothing to tap named " + a[1]); return; }
+                PressOn(go);
                 Frames(Frame);
-                Input.Release();
-                Engine.Send(go, "OnMouseUp");
-                Frames(Frame);
+                Lift(go);
                 return;
             case "drag":
                 go = FindTappable(a[1]);
-                if (go == null || !Tappable(go)) { output.WriteLine("nothing to drag named " + a[1]); return; }
-                Vector3 from = ScreenPoint(go), to;
-                Input.SetPointer(from.x, from.y);
-                Input.Press();
-                Engine.Send(go, "OnMouseDown");
+                if (go == null) { output.WriteLine("nothing to drag named " + a[1]); return; }
+                Vector3 from = PressOn(go), to;
                 int next;
                 if (float.TryParse(a[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)) { to = new Vector3(x, Num(a[3]), 0); next = 4; }
                 else
@@ -148,9 +158,7 @@ public static class Host
                     Engine.Send(go, "OnMouseDrag");
                     Engine.RunFrame(Frame);
                 }
-                Input.Release();
-                Engine.Send(go, "OnMouseUp");
-                Frames(Frame);
+                Lift(go);
                 return;
             case "send":
                 go = Find(a[1]);
