@@ -11,7 +11,8 @@ public static class Games
         Btn("Start", start, () => startGame());
         Btn("Home", start, () => home());
         Btn("GameOverHome", over, () => home());
-        Btn("WatchVideo", over, () => video());
+        // The WatchVideo button is the game's watchVideoButton itself, shown and hidden by the game.
+        over.transform.Find("WatchVideo").gameObject.Add<Button>().onClick.AddListener(() => video());
     }
 
     public static void ColorSwitch()
@@ -22,7 +23,7 @@ public static class Games
         cs.livesDisplay = Txt("Lives", cs.gameMenu);
         cs.scoreDisplay = Txt("Score", cs.gameMenu);
         cs.gameOverScoreDisplay = Txt("GameOverScore", cs.gameOverMenu);
-        cs.watchVideoButton = Go("WatchVideoButton", cs.gameOverMenu);
+        cs.watchVideoButton = Go("WatchVideo", cs.gameOverMenu);
         cs.levels = new[]
         {
             new LevelCS { numberOfActiveLines = 1, numberOfContactsForNextLevel = 3, isOn = new[] { true, false, true }, moveSpeed = 1000, spawnRate = 1.5f },
@@ -62,7 +63,7 @@ public static class Games
         main.lifesDisplay = Txt("Lives", main.gameMenu);
         main.pointsDisplay = Txt("Points", main.gameMenu);
         main.gameOverScoreDisplay = Txt("GameOverScore", main.gameOverMenu);
-        main.watchVideoButton = Go("WatchVideoButton", main.gameOverMenu);
+        main.watchVideoButton = Go("WatchVideo", main.gameOverMenu);
         main.moleSprites = Sprites("bomb", "carrot", "mole");
         main.moleUpY = 0f;
         main.moles = new MoleScript[6];
@@ -124,7 +125,7 @@ public static class Games
         main.mainMenu = Go("MainMenu"); main.gameMenu = Go("GameMenu"); main.gameUI = Go("GameUI"); main.gameOverMenu = Go("GameOverMenu");
         main.scoreDisplay = Txt("Score", main.gameUI);
         main.gameOverScoreDisplay = Txt("GameOverScore", main.gameOverMenu);
-        main.watchVideoButton = Go("WatchVideoButton", main.gameOverMenu);
+        main.watchVideoButton = Go("WatchVideo", main.gameOverMenu);
         Menus(main.mainMenu, main.gameMenu, main.gameOverMenu, main.StartGame, main.GoHome, main.WatchVideo);
         Btn("MusicToggle", null, main.MusicOnOff);
     }
@@ -136,7 +137,8 @@ public static class Games
         var ground = Go("Ground", (Component)null, 0, -4);
         ground.Box2D(10, 1);
         main.rope = Go("Rope", (Component)null, 0, 3).transform;
-        main.defaultBoxPosition = Go("BoxHolder", main.rope, 0, -1).transform;
+        main.rope.gameObject.Add<Swing>();
+        main.defaultBoxPosition = Go("BoxHolder", main.rope, 0, -2.5f).transform;
         main.boxSprites = Sprites("box1", "box2");
         main.boxPrefab = Engine.MakeAsset(() =>
         {
@@ -151,7 +153,7 @@ public static class Games
         main.startMenu = Go("StartMenu"); main.gameMenu = Go("GameMenu"); main.gameOverMenu = Go("GameOverMenu");
         main.scoreDisplay = Txt("Score", main.gameMenu);
         main.gameOverScoreDisplay = Txt("GameOverScore", main.gameOverMenu);
-        main.watchVideoButton = Go("WatchVideoButton", main.gameOverMenu);
+        main.watchVideoButton = Go("WatchVideo", main.gameOverMenu);
         Menus(main.startMenu, main.gameMenu, main.gameOverMenu, main.StartGame, main.GoHome, main.WatchVideo);
         Btn("MusicToggle", null, main.MusicOnOff);
     }
@@ -195,7 +197,7 @@ public static class Games
         main.knivesLeftDisplay = Txt("KnivesLeft", main.gameMenu);
         main.gameOverCoindDispay = Txt("GameOverCoins", main.gameOverMenu);
         main.gameOverDiamondDispay = Txt("GameOverDiamonds", main.gameOverMenu);
-        main.watchVideoButton = Go("WatchVideoButton", main.gameOverMenu);
+        main.watchVideoButton = Go("WatchVideo", main.gameOverMenu);
         main.watchVideoText = Txt("WatchVideoText", main.gameOverMenu, "x2").gameObject;
         Menus(main.startMenu, main.gameMenu, main.gameOverMenu, main.StartGame, main.GoHome, main.WatchVideo);
         Btn("Replay", main.gameOverMenu, main.Replay);
@@ -247,7 +249,7 @@ public static class Games
         rocket.tapQualityDisplay = Txt("TapQuality", rocket.gameMenu);
         rocket.gameOverCoindDispay = Txt("GameOverCoins", rocket.gameOverMenu);
         rocket.gameOverDiamondDispay = Txt("GameOverDiamonds", rocket.gameOverMenu);
-        rocket.watchVideoButton = Go("WatchVideoButton", rocket.gameOverMenu);
+        rocket.watchVideoButton = Go("WatchVideo", rocket.gameOverMenu);
         rocket.watchVideoText = Txt("WatchVideoText", rocket.gameOverMenu, "x2").gameObject;
         rocket.swapRocketMenu = Off("SwapRocketMenu");
         rocket.swapRocketButton = Btn("SwapRocket", rocket.gameMenu, rocket.ShowSwapMenu).gameObject;
@@ -293,7 +295,20 @@ public static class Games
         main.startMenu = Go("StartMenu"); main.gameMenu = Go("GameMenu"); main.gameOverMenu = Go("GameOverMenu");
         main.scoreDisplay = Txt("Score", main.gameMenu);
         main.gameOverScoreDisplay = Txt("GameOverScore", main.gameOverMenu);
-        main.watchVideoButton = Go("WatchVideoButton", main.gameOverMenu);
+        main.watchVideoButton = Go("WatchVideo", main.gameOverMenu);
         Menus(main.startMenu, main.gameMenu, main.gameOverMenu, main.StartGame, main.GoHome, main.WatchVideo);
+    }
+}
+
+/// <summary>The rope's swinging animation in Drop the Box's scene: turns its object from side to side.</summary>
+public class Swing : MonoBehaviour
+{
+    public float angle = 30f, period = 2f;
+    private float time;
+
+    private void LateUpdate()
+    {
+        time += Time.deltaTime;
+        transform.localRotation = Quaternion.Euler(0, 0, angle * (float)System.Math.Sin(2 * System.Math.PI * time / period));
     }
 }

@@ -15,6 +15,7 @@ public static class House
         var camWard = Go("CameraWard").Add<cameraward>();
         camWard.slide = camSlider;
         camWard.move = cam.gameObject;
+        camSlider.onValueChanged.AddListener(v => camWard.slidee());
 
         // Outside services first: the language file and the store are ready when the managers start.
         var adsGo = Go("Ads");
@@ -133,6 +134,7 @@ public static class House
         room.CharacterNameTextField = Go("NameField", hud).Add<InputField>();
         room.QuitPanel = Off("QuitPanel");
         room.MiniGamePanel = Off("MiniGamePanel");
+        room.MiniGamePanel.Add<MiniGames>();
         room.PresvlacenjeRoom = Off("DressingRoom");
         room.WarderobeCanvas = wardrobe.WardrobeCanvas = Off("WardrobeCanvas");
         room.Giftpanel = Off("GiftPanel");
@@ -221,6 +223,8 @@ public static class House
         shelf.FoodTypeDisplay = Mesh("FoodType", supermarket);
         shelf.shelf1Price = Mesh("Shelf1Price", supermarket); shelf.shelf2Price = Mesh("Shelf2Price", supermarket); shelf.shelf3Price = Mesh("Shelf3Price", supermarket);
         shelf.shelf1Restors = Mesh("Shelf1Restores", supermarket); shelf.shelf2Restors = Mesh("Shelf2Restores", supermarket); shelf.shelf3Restors = Mesh("Shelf3Restores", supermarket);
+        shelf.ShelfPrice1 = shelf.shelf1Price.gameObject; shelf.ShelfPrice2 = shelf.shelf2Price.gameObject; shelf.ShelfPrice3 = shelf.shelf3Price.gameObject;
+        shelf.ShelfRestor1 = shelf.shelf1Restors.gameObject; shelf.ShelfRestor2 = shelf.shelf2Restors.gameObject; shelf.ShelfRestor3 = shelf.shelf3Restors.gameObject;
         var shelves = new GameObject[3][];
         for (int s = 0; s < 3; s++)
         {
@@ -251,7 +255,8 @@ public static class House
         arrangement.selectButton = Btn("SelectItem", panel, arrangement.SelectItem).gameObject;
         Btn("NextItem", panel, arrangement.CallNextItem);
         Btn("PreviousItem", panel, arrangement.CallPreviousItem);
-        arrangement.enterArrangementButton = Btn("EnterArrangement", hud, arrangement.EnterArangment).gameObject;
+        arrangement.EnterArrang = Btn("EnterArrangement", hud, arrangement.EnterArangment);
+        arrangement.enterArrangementButton = arrangement.EnterArrang.gameObject;
         arrangement.exitArrangementButton = Btn("ExitArrangement", hud, () => arrangement.ArrangementMode(false)).gameObject;
         arrangement.exitArrangementButton.SetActive(false);
         arrangement.SettingsPanel = Off("SettingsPanel");
@@ -281,7 +286,7 @@ public static class House
         room.Guitar = wardrobe.Guitar = arrangement.Guitar = Go("Guitar", hud);
         room.Play = Go("PlayIcons", hud);
         var miniGames = Btn("MiniGames", hud, () => room.MiniGamePanel.SetActive(true), room.KonzolaGasi);
-        wardrobe.MiniGames = arrangement.MiniGames = miniGames.gameObject;
+        wardrobe.MiniGames = arrangement.MiniGames = room.minigamehud = miniGames.gameObject;
         Btn("CicleEyes", wardrobe.WardrobeCanvas, wardrobe.CicleEyes);
 
         // Furniture and outfit slots: they wake after the managers, whose catalogue they read.
@@ -376,6 +381,7 @@ public static class House
         Btn("PlayTowerJump", room.MiniGamePanel, () => main.LoadLevel(Scenes.TowerJump));
 
         var shop = Off("CoinShop");
+        shop.Add<Ui>();
         var shopPrices = shop.Add<PrikazijLocCenu>();
         shopPrices.text1 = Txt("Price1", shop).gameObject; shopPrices.text2 = Txt("Price2", shop).gameObject;
         shopPrices.text3 = Txt("Price3", shop).gameObject; shopPrices.text4 = Txt("Price4", shop).gameObject;
@@ -396,8 +402,8 @@ public static class House
         workout.TegIcon = room.TegoviIcon;
         workout.TrakaIcon = room.TrakaIcon;
         workout.MaxPotion = Off("PotionHint", gym);
-        Btn("Run", gym, workout.Run);
-        Btn("Weights", gym, workout.PressTegici);
+        Btn("Run", room.TrakaIcon, workout.Run);
+        Btn("Weights", room.TegoviIcon, workout.PressTegici);
 
         // Interface helpers and texts in the language file.
         var icons = Go("Icons").Add<Iconclick>();

@@ -25,16 +25,12 @@ public static class Host
         output.Write(Report());
         string line;
         while (!Engine.quitRequested && (line = Console.ReadLine()) != null)
-        {
-            if (line.Trim() == "quit") break;
-            if (line.Trim().Length == 0) continue;
-            output.Write(Run(line));
-        }
-        PlayerPrefs.Save();
+            if (line.Trim().Length > 0) output.Write(Run(line));
+        Engine.Quit();
         return 0;
     }
 
-    /// <summary>Starts the game as a phone does: scene 0, then focus.</summary>
+    /// <summary>Starts the game as a phone does: scene 0 and its Starts, then focus, then the launch's first half second.</summary>
     public static void Start(string prefsFile, Dictionary<string, string> storePrices = null)
     {
         Engine.Reset();
@@ -46,8 +42,9 @@ public static class Host
         PlayerPrefs.Load(prefsFile);
         Scenes.Register();
         Engine.LoadNow(0);
-        Engine.Focus(true);
         Engine.RunFrame(Frame);
+        Engine.Focus(true);
+        Frames(0.5f - Frame);
     }
 
     public static void Frames(float seconds)
@@ -103,6 +100,8 @@ public static class Host
             Execute(line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries));
             // A scene that loaded at the end of the last frame gets its first frame (its Starts).
             if (Engine.loads != loads) Frames(Frame);
+            // Application.Quit from a button ends the game as the frame it was pressed in would.
+            if (Engine.quitRequested) Engine.Quit();
         }
         catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
         {
@@ -190,6 +189,9 @@ public static class Host
             case "focus":
                 Engine.Focus(a[1] == "on");
                 Frames(Frame);
+                return;
+            case "quit":
+                Engine.Quit();
                 return;
             case "load":
                 if (int.TryParse(a[1], out int index)) UnityEngine.SceneManagement.SceneManager.LoadScene(index);

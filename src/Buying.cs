@@ -22,47 +22,47 @@ public class Buying : MonoBehaviour
     }
 
     void SleepPotions() {
-        Managers.Inventory.AddItem("Food-potions-4-Sleep-Potion");
+        Managers.Inventory.AddItem("food-potions-4-Sleep-Potion");
     }
 
     void MaxPotions()
     {
-		Managers.Inventory.AddItem("Food-potions-3-Max-Potion");
-		Managers.Inventory.AddItem("Food-potions-3-Max-Potion");
-		Managers.Inventory.AddItem("Food-potions-3-Max-Potion");
-		Managers.Inventory.AddItem("Food-potions-3-Max-Potion");
-		Managers.Inventory.AddItem("Food-potions-3-Max-Potion");
+		Managers.Inventory.AddItem("food-potions-3-Max-Potion");
+		Managers.Inventory.AddItem("food-potions-3-Max-Potion");
+		Managers.Inventory.AddItem("food-potions-3-Max-Potion");
+		Managers.Inventory.AddItem("food-potions-3-Max-Potion");
+		Managers.Inventory.AddItem("food-potions-3-Max-Potion");
 
     }
 
     void Energy()
     {
-		Managers.Inventory.AddItem("Food-potions-1-Energy-Potion");
-		Managers.Inventory.AddItem("Food-potions-1-Energy-Potion");
-		Managers.Inventory.AddItem("Food-potions-1-Energy-Potion");
-		Managers.Inventory.AddItem("Food-potions-1-Energy-Potion");
-		Managers.Inventory.AddItem("Food-potions-1-Energy-Potion");
+		Managers.Inventory.AddItem("food-potions-1-Energy-Potion");
+		Managers.Inventory.AddItem("food-potions-1-Energy-Potion");
+		Managers.Inventory.AddItem("food-potions-1-Energy-Potion");
+		Managers.Inventory.AddItem("food-potions-1-Energy-Potion");
+		Managers.Inventory.AddItem("food-potions-1-Energy-Potion");
 
-		Managers.Inventory.AddItem("Food-potions-1-Energy-Potion");
-		Managers.Inventory.AddItem("Food-potions-1-Energy-Potion");
-		Managers.Inventory.AddItem("Food-potions-1-Energy-Potion");
-		Managers.Inventory.AddItem("Food-potions-1-Energy-Potion");
-		Managers.Inventory.AddItem("Food-potions-1-Energy-Potion");
+		Managers.Inventory.AddItem("food-potions-1-Energy-Potion");
+		Managers.Inventory.AddItem("food-potions-1-Energy-Potion");
+		Managers.Inventory.AddItem("food-potions-1-Energy-Potion");
+		Managers.Inventory.AddItem("food-potions-1-Energy-Potion");
+		Managers.Inventory.AddItem("food-potions-1-Energy-Potion");
 
     }
 
     void Food()
     {
-		Managers.Inventory.AddItem("Food-potions-2-Hungry-Potion");
-		Managers.Inventory.AddItem("Food-potions-2-Hungry-Potion");
-		Managers.Inventory.AddItem("Food-potions-2-Hungry-Potion");
-		Managers.Inventory.AddItem("Food-potions-2-Hungry-Potion");
-		Managers.Inventory.AddItem("Food-potions-2-Hungry-Potion");
-		Managers.Inventory.AddItem("Food-potions-2-Hungry-Potion");
-		Managers.Inventory.AddItem("Food-potions-2-Hungry-Potion");
-		Managers.Inventory.AddItem("Food-potions-2-Hungry-Potion");
-		Managers.Inventory.AddItem("Food-potions-2-Hungry-Potion");
-		Managers.Inventory.AddItem("Food-potions-2-Hungry-Potion");
+		Managers.Inventory.AddItem("food-potions-2-Hungry-Potion");
+		Managers.Inventory.AddItem("food-potions-2-Hungry-Potion");
+		Managers.Inventory.AddItem("food-potions-2-Hungry-Potion");
+		Managers.Inventory.AddItem("food-potions-2-Hungry-Potion");
+		Managers.Inventory.AddItem("food-potions-2-Hungry-Potion");
+		Managers.Inventory.AddItem("food-potions-2-Hungry-Potion");
+		Managers.Inventory.AddItem("food-potions-2-Hungry-Potion");
+		Managers.Inventory.AddItem("food-potions-2-Hungry-Potion");
+		Managers.Inventory.AddItem("food-potions-2-Hungry-Potion");
+		Managers.Inventory.AddItem("food-potions-2-Hungry-Potion");
     }
 
 	

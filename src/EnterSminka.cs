@@ -67,12 +67,11 @@ public class EnterSminka : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Only the colour captured at the last trigger entry is saved, not the blended colour shown
-    /// now.
+    /// Saves the colour shown now, the last stroke included.
     /// </summary>
     public void OnDisable()
     {
-
+        currentC = Oko.color;
 
         PlayerPrefs.SetFloat(Oko.name + "sminkaalpha", currentC.a);
         PlayerPrefs.SetFloat(Oko.name + "sminkar", currentC.r);

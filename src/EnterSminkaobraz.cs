@@ -60,9 +60,10 @@ public class EnterSminkaobraz : MonoBehaviour {
 
 
 	/// <summary>
-	/// Saves currentC, the colour at the last trigger entry, not the colour currently shown.
+	/// Saves the colour shown now, the last stroke included.
 	/// </summary>
 	public void OnDisable(){
+		currentC = Oko.color;
 		PlayerPrefs.SetFloat(Oko.name + "sminkaalpha", this.currentC.a);
 		PlayerPrefs.SetFloat(Oko.name + "sminkar", this.currentC.r);
 		PlayerPrefs.SetFloat(Oko.name + "sminkag", this.currentC.g);

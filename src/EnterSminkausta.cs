@@ -62,7 +62,8 @@ public class EnterSminkausta : MonoBehaviour {
 	//Funkcionalnost u smislu updejtovanja /setovanja varijabli sa nekom od definisanih fja
 	//u ovom primeru PlayerPrefs.SetFloat
 	public void OnDisable(){
-		// Writes the entry snapshot, so the last stroke's own effect is not saved.
+		// Writes the colour shown now, the last stroke included.
+		currentC = Oko.color;
 		PlayerPrefs.SetFloat(Oko.name + "sminkaalpha", this.currentC.a);
 		PlayerPrefs.SetFloat(Oko.name + "sminkar", this.currentC.r);
 		PlayerPrefs.SetFloat(Oko.name + "sminkag", this.currentC.g);

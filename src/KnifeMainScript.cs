@@ -220,7 +220,7 @@ public class KnifeMainScript : MonoBehaviour
     //Ads
     public void WatchVideo()
     {
-        adsUnity.ShowRewardVide0("DoubleCoinsDrop");
+        adsUnity.ShowRewardVide0("DoubleCoinsKnife");
         CancelInvoke("DelayAddForWatchVideo");
         Invoke("DelayAddForWatchVideo", .5f);
 
@@ -230,7 +230,18 @@ public class KnifeMainScript : MonoBehaviour
     {
         watchVideoButton.SetActive(false);
         watchVideoText.SetActive(false);
+    }
+
+    public void RewardPlayer()
+    {
+        //give coins
+        Managers.Coin.AddCoins(score);
+
+        //update display
         gameOverCoindDispay.text = (score * 2).ToString();
+
+        //Save Coins
+        PlayerPrefs.Save();
     }
 
     public void LoadNewLevel()
@@ -296,8 +307,8 @@ public class KnifeMainScript : MonoBehaviour
             }
         }
 
-        // The level index advances now, so TrowKnife later reads the next level's knivesNo. After
-        // the last level it wraps to 0 and the difficulty counter rises.
+        // The level index advances now to the level loaded next; TrowKnife counts against the one
+        // just loaded. After the last level it wraps to 0 and the difficulty counter rises.
         currentLevel++;
         if (currentLevel >= levels.Length)
         {
@@ -321,9 +332,10 @@ public class KnifeMainScript : MonoBehaviour
 
     public void TrowKnife()
     {
+        KnifeLevel loaded = levels[(currentLevel + levels.Length - 1) % levels.Length];
         thrownKnives++;
-        knivesLeftDisplay.text = (levels[currentLevel].knivesNo - thrownKnives).ToString();
-        if (thrownKnives == levels[currentLevel].knivesNo)
+        knivesLeftDisplay.text = (loaded.knivesNo - thrownKnives).ToString();
+        if (thrownKnives == loaded.knivesNo)
         {
             LoadNewLevel();
         }

@@ -219,8 +219,12 @@ public class LevelManager : MonoBehaviour, IGameManager
 			gameObject.transform.SetParent(ItemsGroupe.transform, false);
 			_destroyOnExit.Add(gameObject);
 		}
-		// Every read of _levels[level] here comes before level++, so it uses the level being left.
-		_xpToLevelUp = _levels[level].Xp;
+		// _levels[level] here, before level++, is the entry of the level being reached; the next
+		// threshold is the one after it, with the same last-level guard as Startup.
+		if (level + 1 < _maxLevel - 1)
+		{
+			_xpToLevelUp = _levels[level + 1].Xp;
+		}
 		PlayerPrefs.SetFloat("xpToLevelUp", _xpToLevelUp);
 		xpSlid.maxValue = _xpToLevelUp;
 		_xp = 0f;

@@ -1,9 +1,16 @@
+using UnityEngine;
+
 /// <summary>
-/// Whether the mini-game panel is open (Escape does not pause while it is) and which mini-game it
-/// last opened; RoomManager.Exit clears both.
+/// Sits on the mini-game panel: whether the panel is open (Escape does not pause while it is) and
+/// which mini-game it last opened. Opening the panel sets OpenMiniPanel; RoomManager.Exit clears both.
 /// </summary>
-public static class MiniGames
+public class MiniGames : MonoBehaviour
 {
 	public static bool OpenMiniPanel;
 	public static int OpenMini;
+
+	void OnEnable()
+	{
+		OpenMiniPanel = true;
+	}
 }

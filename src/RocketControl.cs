@@ -615,9 +615,10 @@ public class RocketControl : MonoBehaviour
 
         exitMenu.SetActive(false);
 
-        // Mars pays 25 coins and 1 diamond; the video doubles this to 50 and 2.
+        // Mars pays 25 coins and shows 1 diamond; the video shows this doubled to 50 and 2.
         if (gotToMars == true)
         {
+            Managers.Coin.AddCoins(25);
             gameOverCoindDispay.text = "25";
             gameOverDiamondDispay.text = "1";
         }

@@ -124,6 +124,11 @@ public class TowerJumpMain : MonoBehaviour
 
     public void GameOver()
     {
+        // A run ends and pays once: a later call, from a second side hit, finds it over.
+        if (gameOverMenu.activeSelf)
+        {
+            return;
+        }
         gameOn = false;
         generateMore = false;
         canJump = false;

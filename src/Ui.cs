@@ -1,7 +1,15 @@
+using UnityEngine;
+
 /// <summary>
-/// Whether a UI panel such as the coin shop is open; Escape then closes it instead of pausing.
+/// Sits on a UI panel such as the coin shop: opening it sets OpenPanel, and Escape then clears the
+/// flag instead of pausing.
 /// </summary>
-public static class Ui
+public class Ui : MonoBehaviour
 {
 	public static bool OpenPanel;
+
+	void OnEnable()
+	{
+		OpenPanel = true;
+	}
 }

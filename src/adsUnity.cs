@@ -326,6 +326,10 @@ public class adsUnity : MonoBehaviour {
         {
             DropTheBox.Instance.RewardPlayer();
         }
+        else if (kojivideo.Equals("DoubleCoinsKnife"))
+        {
+            KnifeMainScript.Instance.RewardPlayer();
+        }
         else if (kojivideo.Equals("DoubleCoinsNumber"))
         {
             NumberShooterMain.Instance.RewardPlayer();

@@ -99,7 +99,7 @@ public class CareTests
     [Fact]
     public void TheLightSwitchPutsThePetToSleepAndWakesIt()
     {
-        Start();
+        Start(SavedAwake);
         Run("click SleepButton", "tap LampScript");
         Assert.False(Managers.Player.isAwake);
         Assert.False(Go("LampScript").GetComponent<Light>().enabled);
@@ -117,7 +117,7 @@ public class CareTests
     [Fact]
     public void SpeedUpForCoinsFillsSleepAndWakesThePetOrAsksForCoins()
     {
-        Start();
+        Start(SavedAwake);
         Run("click SleepButton", "tap LampScript", "click SpeedUp", "click SpeedUpCoins");
         Assert.Equal(0, Coins);
         Assert.Equal(100f, Managers.Player.sleep.value);
@@ -137,6 +137,7 @@ public class CareTests
         Start();
         float sleep = Managers.Player.sleep.value, play = Managers.Player.play.value;
         Run("click GoToGymIcon", "click Run", "wait 1");
+        Assert.Contains("no active button named Run", Run("click Run"));
         Assert.Equal(sleep - 30, Managers.Player.sleep.value);
         Assert.True(Managers.Player.play.value >= play + 10);
         Assert.True(Managers.Level.level > 1);

@@ -17,6 +17,7 @@ public class HomeTests
         Managers.Level.addXp(1);
         Run("wait 0.1");
         Assert.Equal(2, Managers.Level.level);
+        Assert.Equal("0/40", Get<Text>("XpText").text);
         Assert.Equal(60, Coins);
         Assert.True(Managers.Level.levelUpCanvas.activeSelf);
         int unlocked = Managers.Database.allItemsList.Count(i => i.LevelUnlock == 2);
@@ -66,8 +67,7 @@ public class HomeTests
         Run("click ExitArrangement");
         Assert.Equal(1, PlayerPrefs.GetInt("living-room.tv.1._selectedItem"));
         Assert.Equal("living-wall-1", Go("Item-living-room-wall").GetComponent<InstantiateItems>()._material.mainTexture.name);
-        Run("focus off");
-        PlayerPrefs.Save();
+        Run("quit");
         Start(file: file);
         Assert.Equal("living-tv-2(Clone)", Go("Item-living-room-tv").transform.GetChild(0).name);
     }
@@ -93,14 +93,14 @@ public class HomeTests
         Assert.Equal(1, PlayerPrefs.GetInt("wardrobe.hats.16._selectedItem"));
         Assert.Equal(0, PlayerPrefs.GetInt("wardrobe.clothes.18._selectedItem"));
         Assert.Equal("wardrobe-clothes-1", clothes._material.mainTexture.name);
-        Run("send CameraSlider set_value 0.5", "send CameraWard slidee");
+        Run("send CameraSlider set_value 0.5");
         Assert.Equal(new Vector3(0, 20, -111), Camera.main.transform.localPosition);
     }
 
     [Fact]
     public void TapsOnHeadLegsEyesAndHandsPlayTheirAnimations()
     {
-        Start();
+        Start(SavedAwake);
         bool State(string s) => Managers.Player.anim.GetCurrentAnimatorStateInfo(0).IsName(s);
         Run("tap Head");
         Assert.True(State("HeadTouch"));
@@ -135,6 +135,7 @@ public class HomeTests
         Run("send Character Slusaprica");
         Assert.True(Managers.Room.speaktalk);
         Assert.Contains("not interactable", Run("click EatButton"));
+        Assert.Contains("not interactable", Run("click EnterArrangement"));
         Run("tap Head");
         Assert.False(Managers.Player.anim.GetCurrentAnimatorStateInfo(0).IsName("HeadTouch"));
         Run("send Character Neslusaprica", "click EatButton");

@@ -43,8 +43,6 @@ public class StartAndRoomsTests
         Assert.True(PlayerPrefs.HasKey("timeOnSave"));
     }
 
-    private static int Now() => System.DateTime.Now.Second + System.DateTime.Now.Minute * 60 + System.DateTime.Now.Hour * 3600 + System.DateTime.Now.Day * 86400;
-
     [Fact]
     public void TimeAwayDropsNeedsAndRaisesSleepWhileAsleep()
     {
@@ -56,6 +54,7 @@ public class StartAndRoomsTests
             PlayerPrefs.SetFloat("wcValue", 60); PlayerPrefs.SetFloat("sleepValue", 60);
             PlayerPrefs.SetInt("isAwake", awake ? 1 : 0);
             PlayerPrefs.SetInt("StrokaLevel1", 42);
+            PlayerPrefs.SetInt("lastLoadedRoom", 3);
         });
         Saved(true);
         // 400 s away: eat (every 20 s) loses 20, wc (25 s) 16, play (30 s) about 13, sleep (40 s) 10; the live
@@ -66,6 +65,9 @@ public class StartAndRoomsTests
         Saved(false);
         Assert.InRange(Managers.Player.sleep.value, 69f, 71f);
         Assert.Equal(100, Stroksi.StrokaLevel);
+        // Focus reaches the scripts after their Starts: the bedroom resumes without a throw.
+        Assert.True(Managers.Room.BedRoom.activeSelf);
+        Assert.Empty(Engine.errors);
     }
 
     [Fact]
@@ -122,11 +124,15 @@ public class StartAndRoomsTests
     [Fact]
     public void BackOpensThePausePanelAndResumeOrQuitCloseIt()
     {
-        Start();
-        Run("click MiniGames");
+        string file = Start();
+        Run("click MiniGames", "key Escape");
         Assert.True(Managers.Room.MiniGamePanel.activeSelf);
-        Run("click ExitMiniGames");
+        Assert.False(Managers.Room.QuitPanel.activeSelf);
+        Run("click ExitMiniGames", "key Escape");
         Assert.False(Managers.Room.MiniGamePanel.activeSelf);
+        Assert.False(Managers.Room.QuitPanel.activeSelf);
+        Run("wait 2", "click CoinsIcon", "key Escape", "click CloseCoinShop", "wait 0.4");
+        Assert.False(Managers.Room.QuitPanel.activeSelf);
         Run("click EatButton", "key Escape");
         Assert.True(Managers.Room.QuitPanel.activeSelf);
         Assert.True(Managers.Room.OpenPause);
@@ -138,8 +144,15 @@ public class StartAndRoomsTests
         Assert.True(Managers.Room.Kitchen.activeSelf);
         Assert.False(Managers.Room.Supermarket.activeSelf);
         Assert.False(Managers.Room.QuitPanel.activeSelf);
-        Run("key Escape", "click QuitGame");
+        Run("key Escape", "click Resume", "click PlayButton");
+        Assert.True(Managers.Room.minigamehud.activeSelf);
+        Run("click EatButton", "key Escape");
+        float eat = Managers.Player.eat.value;
+        Run("click QuitGame");
         Assert.True(Engine.quitRequested);
+        Start(file: file);
+        Assert.True(Managers.Room.Kitchen.activeSelf);
+        Assert.InRange(Managers.Player.eat.value, eat - 1, eat);
     }
 }
 
@@ -173,11 +186,14 @@ public class FoodTests
         Assert.Equal("Potions", Get<TextMesh>("FoodType").text);
         Assert.False(Managers.Room.Supermarket.transform.Find("Shelf2Slot3").GetComponent<MeshRenderer>().enabled);
         Assert.Equal("food-potions-1-Energy-Potion", Get<Renderer>("Shelf1Slot1").material.mainTexture.name);
+        Assert.Null(GameObject.Find("Shelf1Price"));
+        Assert.Null(GameObject.Find("Shelf3Restores"));
         Run("click NextShelf");
         Assert.Equal("Desserts", Get<TextMesh>("FoodType").text);
+        Assert.NotNull(GameObject.Find("Shelf1Price"));
         Run("click BuyPotions");
-        Assert.Equal(5, Managers.Inventory.GetItemCount("Food-potions-3-Max-Potion"));
-        Assert.Equal(10, Managers.Inventory.GetItemCount("Food-potions-1-Energy-Potion"));
+        Assert.Equal(5, Managers.Inventory.GetItemCount("food-potions-3-Max-Potion"));
+        Assert.Equal(10, Managers.Inventory.GetItemCount("food-potions-1-Energy-Potion"));
     }
 
     private static void BuyTwoAndGoToKitchen()
@@ -224,16 +240,16 @@ public class FoodTests
         Assert.Equal(100f, Managers.Player.play.value);
     }
 
+    /// <summary>Each filled slot's food and the count shown under it.</summary>
     private static System.Collections.Generic.List<string> Shown() =>
-        new[] { "FoodSlot1", "FoodSlot2", "FoodSlot3" }.Where(s => Get<MeshRenderer>(s).enabled).Select(s => Get<Renderer>(s).material.mainTexture.name).ToList();
+        Enumerable.Range(1, 3).Where(i => Get<MeshRenderer>("FoodSlot" + i).enabled)
+            .Select(i => Get<Renderer>("FoodSlot" + i).material.mainTexture.name + " " + Get<Text>("FoodCount" + i).text).ToList();
 
     [Fact]
     public void InventoryPagesAndSurvivesARestart()
     {
         string file = Start();
-        Managers.Coin.value = 500;
-        Run("click EatButton", "tap Fridge", "click PreviousShelf", "tap Shelf1Slot1", "tap Shelf1Slot2", "tap Shelf1Slot3", "tap Shelf2Slot2",
-            "key Escape", "wait 0.3");
+        Run("click EatButton", "tap Fridge", "click BuyPotions", "key Escape", "wait 0.3");
         var names = Shown();
         Run("click FoodRight");
         Assert.NotEqual(names, Shown());
@@ -244,7 +260,7 @@ public class FoodTests
         Start(file: file);
         Run("wait 0.3");
         Assert.True(Managers.Room.Kitchen.activeSelf);
-        Assert.Equal(names, Shown());
+        Assert.Equal(names.Select(n => n.Split(' ')[0]), Shown().Select(n => n.Split(' ')[0]));
     }
 
     [Fact]

@@ -31,13 +31,13 @@ public class MiniGameTests
         Assert.Contains("ShowRewardVide0(Sminka)", Calls);
         Run("send Ads IzAS_OdgledaoVideo Sminka");
         Assert.Equal(1, PlayerPrefs.GetInt("SnimanjeS3"));
-        Run("click Lipstick", "drag belo Lips 0.5", "wait 0.5", "drag belo Lips 0.5", "wait 0.5");
-        Color painted = makeup.KarminLista[0].Objekat.GetComponent<Dragsminka>() != null ? Get<EnterSminkausta>("Lips").Oko.color : Color.clear;
-        Assert.True(painted.r > 0.3f);
+        // A green stroke, then a white one: the colour shown after the last stroke is the one kept.
+        Run("click Lipstick", "drag zeleno Lips 0.5", "wait 0.5", "drag belo Lips 0.5", "wait 0.5");
+        Color painted = Get<EnterSminkausta>("Lips").Oko.color;
+        Assert.True(painted.r > 0.1f);
         Run("click Back", "wait 0.5");
         Assert.Equal("house", Engine.sceneName);
-        Assert.True(Managers.Room.usta.color.r > 0.2f);
-        Assert.Equal(PlayerPrefs.GetFloat("ustasminkar"), Managers.Room.usta.color.r);
+        Assert.Equal(painted, Managers.Room.usta.color);
     }
 
     [Fact]
@@ -138,13 +138,15 @@ public class MiniGameTests
         Run("wait 1.5");
         var first = GameObject.Find("FirstBox");
         Assert.True(first.transform.position.y < -3f);
+        // The rope swings: a tap over the stack lands the box on it, one at the end of the swing misses.
+        var holder = DropTheBox.Instance.defaultBoxPosition;
+        Assert.True(Until(() => Mathf.Abs(holder.position.x - first.transform.position.x) < 0.2f, 3));
         Tap();
         Run("wait 1.5");
         var second = UnityEngine.SceneManagement.SceneManager.GetActiveScene().GetRootGameObjects().First(g => g.name == "Box");
         Assert.InRange(second.transform.position.y - first.transform.position.y, 0.7f, 0.8f);
         Assert.False(DropTheBox.gameOver);
-        var box = DropTheBox.Instance.newBox;
-        DropTheBox.Instance.rope.position += new Vector3(3, 0, 0);
+        Assert.True(Until(() => Mathf.Abs(holder.position.x - first.transform.position.x) > 1.1f, 3));
         Tap();
         Assert.True(Until(() => DropTheBox.gameOver, 5));
         Assert.True(Until(() => DropTheBox.Instance.gameOverMenu.activeSelf, 5));
@@ -170,9 +172,12 @@ public class MiniGameTests
         Run("wait 0.6");
         Assert.True(KnifeMainScript.Instance.gameOverMenu.activeSelf);
         Assert.Equal(51, Coins);
-        Run("click WatchVideo", "wait 0.6");
+        // No video is ready: the button is hidden. A watched video pays the score again.
+        Assert.Contains("no active button named WatchVideo", Run("click WatchVideo"));
+        Assert.Equal("1", Get<Text>("GameOverCoins").text);
+        Run("send Ads IzAS_OdgledaoVideo DoubleCoinsKnife");
+        Assert.Equal(52, Coins);
         Assert.Equal("2", Get<Text>("GameOverCoins").text);
-        Assert.False(KnifeMainScript.Instance.watchVideoButton.activeSelf);
         Run("click Replay");
         Assert.True(KnifeMainScript.Instance.gameMenu.activeSelf);
         Assert.False(KnifeMainScript.Instance.startMenu.activeSelf);
@@ -197,7 +202,8 @@ public class MiniGameTests
         Start();
         Run("load KnifeHit", "click Start");
         var target = KnifeMainScript.Instance.target;
-        for (int i = 0; i < 4; i++)
+        Assert.Equal("3", Get<Text>("KnivesLeft").text);
+        for (int i = 0; i < 3; i++)
         {
             // Throw while no stuck knife's hilt can turn into the arriving knife's way.
             Assert.True(Until(() => target.Cast<Transform>().All(k => !InTheWay(k.Find("Hilt"), target)), 20));
@@ -209,6 +215,12 @@ public class MiniGameTests
         Assert.False(KnifeMainScript.Instance.levelUpPanel.activeSelf);
         Assert.True(KnifeMainScript.gameOn);
         Assert.Equal(2, target.childCount);
+        // Level 2's four knives count down from its own number.
+        Assert.Equal("4", Get<Text>("KnivesLeft").text);
+        Assert.True(Until(() => target.Cast<Transform>().All(k => !InTheWay(k.Find("Hilt"), target)), 20));
+        Tap();
+        Assert.True(Until(() => KnifeMainScript.score == 4, 2));
+        Assert.Equal("3", Get<Text>("KnivesLeft").text);
     }
 
     private static void TapWhenDrained(RocketControl rocket, int stage, float below)
@@ -232,6 +244,7 @@ public class MiniGameTests
         Assert.True(Until(() => rocket.gameOverMenu.activeSelf, 40));
         Assert.Equal("25", Get<Text>("GameOverCoins").text);
         Assert.Equal("1", Get<Text>("GameOverDiamonds").text);
+        Assert.Equal(75, Coins);
         Assert.True(rocket.watchVideoButton.activeSelf);
         Run("click WatchVideo", "wait 0.6");
         Assert.Equal("50", Get<Text>("GameOverCoins").text);
@@ -286,6 +299,9 @@ public class MiniGameTests
         Assert.Equal(2, Object.FindObjectsOfType(typeof(PlatformScript)).Length);
         Assert.True(Until(() => !TowerJumpMain.gameOn, 6));
         Assert.True(Until(() => TowerJumpMain.Instance.gameOverMenu.activeSelf, 3));
+        Assert.Equal(50 + TowerJumpMain.score, Coins);
+        // A second side hit's late game over pays nothing more.
+        Run("send Player GameOver");
         Assert.Equal(50 + TowerJumpMain.score, Coins);
         Run("send Ads IzAS_OdgledaoVideo DoubleCoinsTowerJump");
         Assert.Equal(50 + 2 * TowerJumpMain.score, Coins);

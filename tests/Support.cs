@@ -29,8 +29,6 @@ public static class Game
         Host.output = new StringWriter();
         Host.Start(file, Prices);
         UnityEngine.Random.InitState(seed);
-        // A player's first touch comes after the rooms have settled (RoomManager restores its room at 0.1 s).
-        Host.Run("wait 0.2");
         return file;
     }
 
@@ -58,6 +56,18 @@ public static class Game
             Engine.RunFrame(Host.Frame);
         }
         return condition();
+    }
+
+    /// <summary>The phone's clock in the seconds PlayerManager counts.</summary>
+    public static int Now() => DateTime.Now.Second + DateTime.Now.Minute * 60 + DateTime.Now.Hour * 3600 + DateTime.Now.Day * 86400;
+
+    /// <summary>Prefs of a pet saved awake just now with every need at 50: its light switch starts on.</summary>
+    public static void SavedAwake()
+    {
+        PlayerPrefs.SetInt("firstLaunch", 1);
+        PlayerPrefs.SetInt("isAwake", 1);
+        PlayerPrefs.SetInt("timeOnSave", Now());
+        foreach (var need in new[] { "playValue", "eatValue", "wcValue", "sleepValue" }) PlayerPrefs.SetFloat(need, 50);
     }
 
     public static int Coins => PlayerPrefs.GetInt("coins", 50);

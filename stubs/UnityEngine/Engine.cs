@@ -47,8 +47,9 @@ namespace UnityEngine
         /// <summary>Build index and name of the scene now loaded.</summary>
         public static int sceneIndex { get; private set; } = -1;
         public static string sceneName => scenes.TryGetValue(sceneIndex, out var s) ? s.name : "";
-        /// <summary>Set by Application.Quit.</summary>
+        /// <summary>Set by Application.Quit; the game ends at the end of that frame.</summary>
         public static bool quitRequested { get; internal set; }
+        private static bool ended;
         /// <summary>Exceptions thrown by scripts, logged as Unity logs them and kept here.</summary>
         public static readonly List<Exception> errors = new List<Exception>();
         /// <summary>Folder whose Resources and StreamingAssets the game reads.</summary>
@@ -65,7 +66,7 @@ namespace UnityEngine
             }
             objects.Clear(); behaviours.Clear(); coroutines.Clear(); destroyQueue.Clear(); invokes.Clear(); scenes.Clear();
             pendingOps.Clear(); errors.Clear();
-            pendingScene = -1; sceneIndex = -1; quitRequested = false; suspend = 0; frame = 0;
+            pendingScene = -1; sceneIndex = -1; quitRequested = ended = false; suspend = 0; frame = 0;
             Time.Reset(); Input.Reset(); PlayerPrefs.DeleteAll(); Resources.Reset();
             RenderSettings.ambientIntensity = 1f; Screen.orientation = ScreenOrientation.Portrait;
             AndroidJavaObject.calls.Clear();
@@ -230,6 +231,19 @@ namespace UnityEngine
         {
             foreach (var mb in go.components.OfType<MonoBehaviour>().ToList())
                 if (mb.awoken && !mb.destroyed) Call(mb, name, args);
+        }
+
+        /// <summary>Ends the game as the engine does: OnApplicationQuit, then OnDisable and OnDestroy on every object, then the prefs are written.</summary>
+        public static void Quit()
+        {
+            if (ended) return;
+            ended = quitRequested = true;
+            foreach (var mb in behaviours.ToList())
+                if (mb.awoken && !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy) Call(mb, "OnApplicationQuit");
+            var roots = objects.Where(g => g.transform.parent == null).ToList();
+            foreach (var g in roots) if (g.activeInHierarchy) HierarchyActiveChanged(g, false, true);
+            foreach (var g in roots) DestroyTree(g);
+            PlayerPrefs.Save();
         }
 
         /// <summary>Sends OnApplicationFocus to every active behaviour, as the phone does.</summary>
@@ -431,7 +445,8 @@ namespace UnityEngine
             foreach (var d in destroyQueue.ToList())
                 if (d.at <= Time.time + 1e-5f) { destroyQueue.Remove(d); DestroyNow(d.obj); }
             Input.EndFrame();
-            DoPendingLoad();
+            if (quitRequested) Quit();
+            else DoPendingLoad();
         }
     }
 }

@@ -48,13 +48,25 @@ namespace UnityEngine.UI
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
     }
 
-    /// <summary>Value kept within minValue..maxValue, as Unity's slider keeps it.</summary>
+    /// <summary>Value kept within minValue..maxValue, as Unity's slider keeps it; onValueChanged hears each change.</summary>
     public class Slider : Selectable
     {
+        [Serializable] public class SliderEvent : UnityEvent<float> { }
+        public SliderEvent onValueChanged = new SliderEvent();
         private float _min, _max = 1f, _value;
         public float minValue { get => _min; set { _min = value; this.value = _value; } }
         public float maxValue { get => _max; set { _max = value; this.value = _value; } }
-        public float value { get => _value; set => _value = Mathf.Clamp(value, _min, _max); }
+        public float value
+        {
+            get => _value;
+            set
+            {
+                float v = Mathf.Clamp(value, _min, _max);
+                if (v == _value) return;
+                _value = v;
+                onValueChanged.Invoke(v);
+            }
+        }
     }
 
     public class InputField : Selectable { public string text { get; set; } = ""; }
