@@ -49,6 +49,7 @@ public static class Care
     private static GameObject Zone<T>(string name, float x, float y, Material m, Color[] c) where T : MonoBehaviour
     {
         var go = Go(name, (Component)null, x, y, 0);
+        go.Add<MeshRenderer>().material = m;
         if (typeof(T) == typeof(EnterSminkausta)) go.Box(0.6f, 0.3f, 1f, true);
         else { var s = go.Add<SphereCollider>(); s.radius = 0.2f; s.isTrigger = true; }
         switch (go.Add<T>())

@@ -44,6 +44,13 @@ public static class House
             e.Box(0.2f, 0.2f, 0.2f);
             e.Add<OciUdarac>().Karakter = anim;
         }
+        // The face wears the make-up materials and the wardrobe's eye materials, named as the scene names them.
+        Material Face(string name, float x, float y)
+        {
+            var m = new Material((Shader)null) { name = name };
+            Go(name, character, x, 2 + y, -0.5f).Add<MeshRenderer>().material = m;
+            return m;
+        }
         var eyes = Go("Eyes", head);
         eyes.Add<rotatehead>(); eyes.Add<Rotatehead>(); eyes.Add<RotateHeadru>();
         eyes.Add<RotateLeft>(); eyes.Add<RotateRIgh>(); eyes.Add<RotateRight>();
@@ -92,6 +99,10 @@ public static class House
         var shelf = managersGo.GetComponent<FoodShelfManager>();
         var arrangement = managersGo.GetComponent<ArrangementManager>();
         var wardrobe = managersGo.GetComponent<WardrobeMenager>();
+        room.levooko = Face("levooko", -0.3f, 0.4f); room.desnooko = Face("desnooko", 0.3f, 0.4f);
+        room.leviobraz = Face("leviobraz", -0.5f, -0.2f); room.desniobraz = Face("desniobraz", 0.5f, -0.2f);
+        room.usta = Face("usta", 0, -0.5f);
+        wardrobe.leftEye = Face("leftEye", -0.3f, 0.2f); wardrobe.rightEye = Face("rightEye", 0.3f, 0.2f);
         var play = managersGo.Add<PlayManager>();
         var eat = managersGo.Add<EatManager>();
         var wcNeed = managersGo.Add<WCManager>();

@@ -204,19 +204,37 @@ public static class Host
         }
     }
 
-    /// <summary>The scene, the coins and each active text on screen that changed since the last report.</summary>
+    /// <summary>
+    /// The scene, the coins and what changed on screen since the last report: each active text, each
+    /// animator's state, each sound started, each renderer's colour or texture, the main camera's position.
+    /// </summary>
     public static string Report()
     {
         var w = new StringWriter();
         w.WriteLine("scene: " + Engine.sceneName + " | coins: " + PlayerPrefs.GetInt("coins", 50));
-        var texts = GameObject.FindObjectsOfType(typeof(Text)).Cast<Text>().Where(t => t.enabled).Select(t => ((Component)t, t.text))
-            .Concat(GameObject.FindObjectsOfType(typeof(TextMesh)).Cast<TextMesh>().Select(t => ((Component)t, t.text)));
-        foreach (var (c, text) in texts)
+        var shownNow = GameObject.FindObjectsOfType(typeof(Text)).Cast<Text>().Where(t => t.enabled).Select(t => ((Component)t, t.text))
+            .Concat(GameObject.FindObjectsOfType(typeof(TextMesh)).Cast<TextMesh>().Select(t => ((Component)t, t.text)))
+            .Concat(GameObject.FindObjectsOfType(typeof(Animator)).Cast<Animator>().Select(a => ((Component)a, a.stateName == null ? "" : "animation " + a.stateName)))
+            .Concat(GameObject.FindObjectsOfType(typeof(Renderer)).Cast<Renderer>().Where(r => r.enabled).Select(r => ((Component)r, Look(r.material))));
+        var cam = Camera.main;
+        if (cam != null) shownNow = shownNow.Append((cam, "position " + cam.transform.position));
+        foreach (var (c, text) in shownNow)
         {
             if (shown.TryGetValue(c, out var old) && old == text) continue;
             shown[c] = text;
-            if (!string.IsNullOrEmpty(text) || old != null) w.WriteLine("  " + c.name + ": " + text);
+            if (old != null || (text != "" && text != Look(null))) w.WriteLine("  " + c.name + ": " + text);
         }
+        foreach (var (source, clip) in AudioSource.started.Where(s => s.clip != null).Distinct()) w.WriteLine("  " + source.name + ": sound " + clip.name);
+        AudioSource.started.Clear();
         return w.ToString();
+    }
+
+    /// <summary>A material's colour, or its texture named with its folder (eye textures are all right or left).</summary>
+    private static string Look(Material m)
+    {
+        if (m == null || m.mainTexture == null) return "colour " + (m?.color ?? Color.white);
+        string path = Resources.PathOf(m.mainTexture);
+        string name = path == null ? m.mainTexture.name : Path.GetFileName(Path.GetDirectoryName(path)) + "/" + m.mainTexture.name;
+        return (m.color == Color.white ? "" : "colour " + m.color + ", ") + "texture " + name;
     }
 }

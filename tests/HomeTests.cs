@@ -86,15 +86,14 @@ public class HomeTests
         var clothes = Go("Item-wardrobe-clothes").GetComponent<InstantiateItems>();
         Assert.Equal("wardrobe-clothes-2", clothes._material.mainTexture.name);
         Assert.Equal("wardrobe-clothes-2", clothes._material2.mainTexture.name);
-        Run("click CicleEyes");
-        Assert.Equal("right", Managers.Wardrobe.leftEye.mainTexture.name);
+        // The host shows the eyes' textures with their folder.
+        Assert.Contains("leftEye: texture wardrobe-eyes-1/right", Run("click CicleEyes"));
         Run("click ExitWardrobe");
         Assert.False(Managers.Wardrobe.isActiveWarderobe);
         Assert.Equal(1, PlayerPrefs.GetInt("wardrobe.hats.16._selectedItem"));
         Assert.Equal(0, PlayerPrefs.GetInt("wardrobe.clothes.18._selectedItem"));
         Assert.Equal("wardrobe-clothes-1", clothes._material.mainTexture.name);
-        Run("send CameraSlider set_value 0.5");
-        Assert.Equal(new Vector3(0, 20, -111), Camera.main.transform.localPosition);
+        Assert.Contains("Main Camera: position (0.00, 20.00, -111.00)", Run("send CameraSlider set_value 0.5"));
     }
 
     [Fact]
@@ -102,8 +101,7 @@ public class HomeTests
     {
         Start(SavedAwake);
         bool State(string s) => Managers.Player.anim.GetCurrentAnimatorStateInfo(0).IsName(s);
-        Run("tap Head");
-        Assert.True(State("HeadTouch"));
+        Assert.Contains("Character: animation HeadTouch", Run("tap Head"));
         Run("tap Head");
         Assert.True(State("Head Touch2"));
         Run("tap Head");
@@ -151,10 +149,8 @@ public class HomeTests
     {
         Start();
         var sounds = Get<CharacterSoundPlayer>("Character");
-        Run("send Character Hii");
-        Assert.Same(sounds.Hi, sounds._audioSrc.clip);
-        Run("send Character Hii");
-        Assert.Same(sounds.Hi2, sounds._audioSrc.clip);
+        Assert.Contains("Character: sound Hi" + System.Environment.NewLine, Run("send Character Hii"));
+        Assert.Contains("Character: sound Hi2", Run("send Character Hii"));
         Run("send Character PlayAnim_6_2");
         Assert.Same(sounds.Anim_6_2, sounds._audioSrc.lastOneShot);
         Run("send Character BrojacZaDve", "send Character BrojacZaDve", "send Character BrojacZaDve");

@@ -32,8 +32,9 @@ public class MiniGameTests
         Run("send Ads IzAS_OdgledaoVideo Sminka");
         Assert.Equal(1, PlayerPrefs.GetInt("SnimanjeS3"));
         // A green stroke, then a white one: the colour shown after the last stroke is the one kept.
-        Run("click Lipstick", "drag zeleno Lips 0.5", "wait 0.5", "drag belo Lips 0.5", "wait 0.5");
+        string shown = Run("click Lipstick", "drag zeleno Lips 0.5", "wait 0.5", "drag belo Lips 0.5", "wait 0.5");
         Color painted = Get<EnterSminkausta>("Lips").Oko.color;
+        Assert.Contains("Lips: colour " + painted, shown);
         Assert.True(painted.r > 0.1f);
         Run("click Back", "wait 0.5");
         Assert.Equal("house", Engine.sceneName);

@@ -69,7 +69,7 @@ namespace UnityEngine
             pendingScene = -1; sceneIndex = -1; quitRequested = ended = false; suspend = 0; frame = 0;
             Time.Reset(); Input.Reset(); PlayerPrefs.DeleteAll(); Resources.Reset();
             RenderSettings.ambientIntensity = 1f; Screen.orientation = ScreenOrientation.Portrait;
-            AndroidJavaObject.calls.Clear();
+            AndroidJavaObject.calls.Clear(); AudioSource.started.Clear();
         }
 
         public static void RegisterScene(int index, string name, Action build) { scenes[index] = (name, build); }

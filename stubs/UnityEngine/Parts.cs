@@ -87,6 +87,8 @@ namespace UnityEngine
         private readonly HashSet<string> triggers = new HashSet<string>();
         private readonly Dictionary<int, float> weights = new Dictionary<int, float>();
 
+        /// <summary>The layer-0 state that Play set last, for the host to show.</summary>
+        public string stateName => states.TryGetValue(0, out var s) ? s : null;
         public void Play(string stateName) => Play(stateName, 0);
         public void Play(string stateName, int layer) { states[layer < 0 ? 0 : layer] = stateName; }
         public void Play(string stateName, int layer, float normalizedTime) => Play(stateName, layer);
@@ -110,10 +112,12 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         /// <summary>The last clip played once over the current one.</summary>
         public AudioClip lastOneShot { get; private set; }
-        public void Play() { isPlaying = true; }
+        /// <summary>Each sound started by Play or PlayOneShot, in order, until the host takes them.</summary>
+        public static readonly List<(AudioSource source, AudioClip clip)> started = new List<(AudioSource, AudioClip)>();
+        public void Play() { isPlaying = true; started.Add((this, clip)); }
         public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip c) => lastOneShot = c;
-        public void PlayOneShot(AudioClip c, float volumeScale) => lastOneShot = c;
+        public void PlayOneShot(AudioClip c) { lastOneShot = c; started.Add((this, c)); }
+        public void PlayOneShot(AudioClip c, float volumeScale) => PlayOneShot(c);
     }
 
     /// <summary>An orthographic camera looking along +z, without rotation.</summary>

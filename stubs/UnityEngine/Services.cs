@@ -143,6 +143,18 @@ namespace UnityEngine
             return index.TryGetValue(path.Replace('\\', '/').ToLowerInvariant(), out var file) ? file : null;
         }
 
+        /// <summary>The file under Resources, without extension, that the object was loaded from; null for others.</summary>
+        public static string PathOf(Object o)
+        {
+            foreach (var c in cache)
+                if (ReferenceEquals(c.Value, o))
+                {
+                    string rel = Path.GetRelativePath(Path.Combine(Engine.dataPath, "Resources"), c.Key.Split('|')[0]).Replace('\\', '/');
+                    return rel.Substring(0, rel.Length - Path.GetExtension(rel).Length);
+                }
+            return null;
+        }
+
         public static Object Load(string path) => Load(path, typeof(Object));
         /// <summary>The same object for the same file, named after the file.</summary>
         public static Object Load(string path, Type type)
