@@ -194,6 +194,16 @@ public class FoodTests
         Run("click BuyPotions");
         Assert.Equal(5, Managers.Inventory.GetItemCount("food-potions-3-Max-Potion"));
         Assert.Equal(10, Managers.Inventory.GetItemCount("food-potions-1-Energy-Potion"));
+        // Every category but potions shows only slots of its own foods, each at its shelf's price.
+        var shelf = Managers.FoodShelf;
+        for (int c = 0; c < 6; c++, Run("click NextShelf"))
+            foreach (var slot in shelf.foodShelf1.Concat(shelf.foodShelf2).Concat(shelf.foodShelf3).Where(s => s.GetComponent<MeshRenderer>().enabled))
+            {
+                var food = slot.GetComponent<BuyFood>().food;
+                Assert.StartsWith("food-" + shelf.foodTypes[c] + "-", food.ID);
+                Assert.Equal(food.ID, slot.GetComponent<Renderer>().material.mainTexture.name);
+                Assert.Equal(food.Price.ToString(), Get<TextMesh>("Shelf" + food.Shelf + "Price").text);
+            }
     }
 
     private static void BuyTwoAndGoToKitchen()
