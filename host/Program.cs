@@ -214,7 +214,7 @@ public static class Host
         w.WriteLine("scene: " + Engine.sceneName + " | coins: " + PlayerPrefs.GetInt("coins", 50));
         var shownNow = GameObject.FindObjectsOfType(typeof(Text)).Cast<Text>().Where(t => t.enabled).Select(t => ((Component)t, t.text))
             .Concat(GameObject.FindObjectsOfType(typeof(TextMesh)).Cast<TextMesh>().Select(t => ((Component)t, t.text)))
-            .Concat(GameObject.FindObjectsOfType(typeof(Animator)).Cast<Animator>().Select(a => ((Component)a, a.stateName == null ? "" : "animation " + a.stateName)))
+            .Concat(GameObject.FindObjectsOfType(typeof(Animator)).Cast<Animator>().Where(a => a.enabled).Select(a => ((Component)a, a.stateName == null ? "" : "animation " + a.stateName)))
             .Concat(GameObject.FindObjectsOfType(typeof(Renderer)).Cast<Renderer>().Where(r => r.enabled).Select(r => ((Component)r, Look(r.material))));
         var cam = Camera.main;
         if (cam != null) shownNow = shownNow.Append((cam, "position " + cam.transform.position));

@@ -87,6 +87,7 @@ public class ArrangementManager : MonoBehaviour,IGameManager {
 			// two buttons appears.
 			if (adsUnity.IMA_rewardVideo == true) { 
 				Dugmevideo.SetActive (true);
+				Speedup.SetActive (false);
 			} else if (Managers.Player.isAwake == false) {
 				Speedup.SetActive (true);
 			} else {
@@ -485,6 +486,7 @@ public class ArrangementManager : MonoBehaviour,IGameManager {
 				} else {
 					Managers.Player.anim.Play ("Settings");
 				}
+				Buyed = 0;
 			}
 		}
 	}

@@ -127,6 +127,7 @@ public class DatabaseManager : MonoBehaviour, IGameManager
             { }
 
             _result = www.text; 
+            www.Dispose();
         }
         else
         {

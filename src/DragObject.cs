@@ -50,6 +50,7 @@ public class DragObject : MonoBehaviour
       {
         Managers.Room.GlobalAudioSource.clip = Managers.Room.ShowerCurtainClose;
         Managers.Room.GlobalAudioSource.Play();
+        anim.enabled = true;
         anim.Play("zavesaOtvori");
       }
       PlayAnim_1();

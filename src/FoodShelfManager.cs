@@ -129,6 +129,9 @@ public class FoodShelfManager : MonoBehaviour, IGameManager
         }
 
         _food = Managers.Database.GetFoodList(foodTypes[foodTypeIndex]);
+        // A shelf this category leaves empty shows no price or restore value of the last one.
+        _shelf1Price = _shelf2Price = _shelf3Price = 0;
+        _shelf1Restors = _shelf2Restors = _shelf3Restors = 0;
         
         for (int i = 0; i < _food.Count; i++)
         {
@@ -207,8 +210,8 @@ public class FoodShelfManager : MonoBehaviour, IGameManager
             ShelfRestor2.SetActive(false);
             ShelfRestor3.SetActive(false);
 
-            // Both branches bump the shelf 2 counter once, so the hide loop below starts one slot
-            // later on that shelf.
+            // The shelf 2 counter is bumped once, so the hide loop below starts one slot later on
+            // that shelf.
             _shelf2Cnt++;
 
             foodShelf2[1].GetComponent<MeshRenderer>().enabled = false;
@@ -229,8 +232,6 @@ public class FoodShelfManager : MonoBehaviour, IGameManager
             ShelfRestor1.SetActive(true);
             ShelfRestor2.SetActive(true);
             ShelfRestor3.SetActive(true);
-            
-            _shelf2Cnt++;
 
             foodShelf2[1].GetComponent<MeshRenderer>().enabled = true;
 
@@ -250,16 +251,15 @@ public class FoodShelfManager : MonoBehaviour, IGameManager
             foodShelf1[_shelf1Cnt - 1].GetComponent<MeshRenderer>().enabled = false;
         }
 
-        // Shelves 2 and 3 stop one slot short of their length, so their last slot is never hidden
-        // here; its visibility is set only by the type-specific code above.
-        while (_shelf2Cnt < foodShelf2.Length - 1)
+        // Shelves 2 and 3 likewise hide every slot left unused, including those shown above.
+        while (_shelf2Cnt < foodShelf2.Length)
         {
             _shelf2Cnt++;
 
             foodShelf2[_shelf2Cnt - 1].GetComponent<MeshRenderer>().enabled = false;
         }
 
-        while (_shelf3Cnt < foodShelf3.Length - 1)
+        while (_shelf3Cnt < foodShelf3.Length)
         {
             _shelf3Cnt++;
 

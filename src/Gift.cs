@@ -21,14 +21,13 @@ public class Gift : MonoBehaviour {
     {
         if (!Managers.Room.QuitPanel.activeInHierarchy && !Managers.Room.MiniGamePanel.activeInHierarchy && !Managers.Arrangement.isActiveArrangment && !Managers.Level.levelUpCanvas.activeInHierarchy && !Gift1.activeInHierarchy)
         {
-			StartCoroutine("Sneg");
-
             Gift1.SetActive(true);
             Managers.Player.KarakterZvuk.SetFloat("Zvuk", -80);
 			giftsound.clip = ZVUK;
 			giftsound.volume = 1;
 			giftsound.Play();
 			snow.enableEmission = false;
+			StartCoroutine("Sneg");
         }
 
         Managers.Room.Character.transform.position = Managers.Room.PausePosition;

@@ -194,8 +194,10 @@ public class InventoryManager : MonoBehaviour ,IGameManager{
 	//Persistence
 	public void Save(){
 		string saveString = string.Empty;
+		// A food shown in a slot was taken out of _items, so it is counted back in here.
 		foreach(KeyValuePair<string,int> pair in _items){
-			saveString += pair.Key + "*" + pair.Value + "*";
+			int shown = foodContainers.FindAll (f => f.container.GetComponent<MeshRenderer> ().enabled && f.container.GetComponent<Renderer> ().material.mainTexture.name == pair.Key).Count;
+			saveString += pair.Key + "*" + (pair.Value + shown) + "*";
 		}
 		PlayerPrefs.SetString ("_items", saveString);
 		PlayerPrefs.Save ();
@@ -206,11 +208,10 @@ public class InventoryManager : MonoBehaviour ,IGameManager{
 		if (savedItems != string.Empty) {
 			_items = new Dictionary<string, int> ();
 			string[] items = savedItems.Split ('*');
-			// The trailing '*' leaves one empty last element, which the Length-1 bound skips. A
-			// saved count of 0 loads as 1.
+			// The trailing '*' leaves one empty last element, which the Length-1 bound skips.
 			for (int i=0; i<items.Length-1; i+=2) {
 				if (int.Parse (items [i + 1]) == 0) {
-					_items.Add (items [i], int.Parse (items [i + 1])+1);
+					_items.Add (items [i], int.Parse (items [i + 1]));
 				} else {
 					_items.Add (items [i], int.Parse (items [i + 1]));
 				}

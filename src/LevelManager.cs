@@ -151,9 +151,12 @@ public class LevelManager : MonoBehaviour, IGameManager
 			_UIItemText = gameObject.transform.Find("Text").GetComponent<Text>();
 			_UIItemImage = gameObject.transform.Find("Image").GetComponent<Image>();
 			_UIItemText.text = _levels[level].Items[i].Title.ToString();
-			// Item IDs must contain a '-'. The part after the first '-' picks the sprite.
-			// Unmatched parts keep the prefab's image and are only logged.
-			switch (_levels[level].Items[i].ID.Split('-')[1])
+			// Item IDs are "<room>-<kind>-<n>". The kind, which may hold a '-' itself as in
+			// "bed-bed-clothes-1", picks the sprite. Unmatched kinds keep the prefab's image and are
+			// only logged.
+			string[] idParts = _levels[level].Items[i].ID.Split('-');
+			string kind = string.Join("-", idParts, 1, idParts.Length - 2);
+			switch (kind)
 			{
 			case "tv":
 				_UIItemImage.sprite = Tv;
@@ -213,7 +216,7 @@ public class LevelManager : MonoBehaviour, IGameManager
 				_UIItemImage.sprite = fur;
 				break;
 			default:
-				print("Missing image for: " + _levels[level].Items[i].ID.Split('-')[1]);
+				print("Missing image for: " + kind);
 				break;
 			}
 			gameObject.transform.SetParent(ItemsGroupe.transform, false);

@@ -52,7 +52,7 @@ public class LightToggle : MonoBehaviour
         }
         else
         {
-            RenderSettings.ambientIntensity = ambientIntensityON;
+            RenderSettings.ambientIntensity = ambientIntensityOFF;
         }
 
         _anim = Managers.Player.anim;

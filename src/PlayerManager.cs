@@ -155,9 +155,9 @@ public class PlayerManager : MonoBehaviour, IGameManager
 
 	private int DateTimeNowInSec()
 	{
-		// Uses local time, counting day of month, hour, minute and second only. For example, day 3
-		// at 10:00:05 gives 3*86400 + 36000 + 5 = 295205. Month and year are not included.
-		return DateTime.Now.Second + DateTime.Now.Minute * 60 + DateTime.Now.Hour * 3600 + DateTime.Now.Day * 86400;
+		// Uses local time, counting seconds since 1 January 2020, so the count goes on across months
+		// and years.
+		return (int)(DateTime.Now - new DateTime(2020, 1, 1)).TotalSeconds;
 	}
 
 	private IEnumerator InitCo(float Time)

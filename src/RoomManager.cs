@@ -213,9 +213,7 @@ public class RoomManager : MonoBehaviour, IGameManager
 
     public void Partikal(bool after)
     {
-        // The parameter is overwritten with false before it is tested, so the first branch never
-        // runs and every call turns emission on whatever value is passed in.
-        after = false;
+        // true stops the after-shower particles, false starts them.
         if (after == true)
         {
             After.enableEmission = false;
@@ -481,16 +479,14 @@ public class RoomManager : MonoBehaviour, IGameManager
         MicObject.SetActive(true);
         if (Managers.Player.isAwake)
         {
-            // The "Empty Iddle" state is played when all four needs are at 0. The speaktalk check
-            // that follows is separate, so "1_Idle" is played over it right away unless speaktalk
-            // is true. In goToKitchen and goToWC that check is an else-if.
+            // The "Empty Iddle" state is played when all four needs are at 0, as in goToKitchen
+            // and goToWC.
             if (Managers.Player.play.value == 0f && Managers.Player.eat.value == 0f && Managers.Player.wc.value == 0f &&
                 Managers.Player.sleep.value == 0f)
             {
                 Managers.Player.anim.Play("Empty Iddle");
             }
-
-            if (Managers.Room.speaktalk == true)
+            else if (Managers.Room.speaktalk == true)
             {
                 Debug.Log("slusa_Prica");
             }
@@ -1135,11 +1131,10 @@ public class RoomManager : MonoBehaviour, IGameManager
                 Guitar.SetActive(false);
                 WarderobeIcon.SetActive(false);
                 Open.SetActive(false);
-                // The character is hidden unless it is awake and no arrangement is open. The
-                // "Empty Iddle" state is overwritten by "1_Idle" right away.
+                // The character is hidden unless it is awake and no arrangement is open.
                 if (Managers.Player.isAwake && Managers.Arrangement.isActiveArrangment == false)
                 {
-
+                    Character.SetActive(true);
                     if (Managers.Player.play.value == 0f && Managers.Player.eat.value == 0f && Managers.Player.wc.value == 0f &&
                          Managers.Player.sleep.value == 0f)
                     {
@@ -1147,10 +1142,8 @@ public class RoomManager : MonoBehaviour, IGameManager
                     }
                     else
                     {
-                        Character.SetActive(true);
+                        Managers.Player.anim.Play("1_Idle");
                     }
-
-                    Managers.Player.anim.Play("1_Idle");
 
                 }
                 else
@@ -1357,14 +1350,13 @@ public class RoomManager : MonoBehaviour, IGameManager
     }
 
     /// <summary>
-    /// GetKey is true on every frame the key is held, so this block and the coroutines below can
-    /// run many times for a single press.
+    /// GetKeyDown is true only on the frame the key goes down, so a held key acts once.
     /// </summary>
     public void ButtonFunctions()
     {
         // The pause opens only when no mini game panel, supermarket, Ui panel or level-up canvas
         // is showing. In those cases Escape goes to the branches below.
-        if (Input.GetKey(KeyCode.Escape) && MiniGames.OpenMiniPanel == false && Supermarket.activeInHierarchy == false && Ui.OpenPanel == false && Managers.Level.levelUpCanvas.activeInHierarchy == false)
+        if (Input.GetKeyDown(KeyCode.Escape) && MiniGames.OpenMiniPanel == false && Supermarket.activeInHierarchy == false && Ui.OpenPanel == false && Managers.Level.levelUpCanvas.activeInHierarchy == false)
         {
             OpenPause = true;
             Play.SetActive(false);
@@ -1383,7 +1375,6 @@ public class RoomManager : MonoBehaviour, IGameManager
 
             // Pausing saves PlayerPrefs and the inventory before the quit panel shows, so the
             // progress is already stored if the app is closed from there.
-            Character.transform.position = PausePosition;
             GlobalAudioSource.clip = ShowerCurtainClose;
             GlobalAudioSource.Play();
             PlayerPrefs.Save();
@@ -1397,18 +1388,21 @@ public class RoomManager : MonoBehaviour, IGameManager
             Managers.Arrangement.SettingsPanel.SetActive(false);
             Managers.Arrangement.ArrangementMode(false);
             Managers.Player.KarakterZvuk.SetFloat("BobVolume", -80);
-            // CloseShower also puts the character at the WC position, which overrides the
-            // PausePosition set above.
-            CloseShower();
+            // An open shower is closed first; the character then goes to PausePosition.
+            if (Showersoba.activeSelf)
+            {
+                CloseShower();
+            }
+            Character.transform.position = PausePosition;
             Managers.Arrangement.ThanksForWatching.SetActive(false);
             _anim.Play("Settings");
         }
         else
-            if (Supermarket.activeInHierarchy == true && Input.GetKey(KeyCode.Escape))
+            if (Supermarket.activeInHierarchy == true && Input.GetKeyDown(KeyCode.Escape))
         {
             StartCoroutine(WaithSupermarket(0.2f));
         }
-        else if (Ui.OpenPanel == true && Input.GetKey(KeyCode.Escape))
+        else if (Ui.OpenPanel == true && Input.GetKeyDown(KeyCode.Escape))
         {
             StartCoroutine(WaithNovcici(0.3f));
         }

@@ -97,6 +97,10 @@ public class TextManager : MonoBehaviour {
                 textTable.Add (save_msgid, msgstr);
             }
         }
+        // The last entry has no line after it to add it above.
+        if (msgid != null && msgstr != null) {
+            textTable.Add (msgid, msgstr);
+        }
 
         // show dynamic texts
         foreach (tx_LOC text in FindObjectsOfType(typeof(tx_LOC)) as tx_LOC[]) {

@@ -58,14 +58,16 @@ public class adsUnity : MonoBehaviour {
         PressedTimeFloat = PressedTime();
     }
 
+    // Both count seconds since 1 January 2020, to the minute, so a gap over the hour or the day
+    // still reads in full.
     int DateTimeNowInMin()
     {
-        return System.DateTime.Now.Minute * 60;
+        return (int)(System.DateTime.Now - new System.DateTime(2020, 1, 1)).TotalMinutes * 60;
     }
 
     int PressedTime()
     {
-        return System.DateTime.Now.Minute * 60;
+        return (int)(System.DateTime.Now - new System.DateTime(2020, 1, 1)).TotalMinutes * 60;
     }
 
 

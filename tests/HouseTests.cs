@@ -46,10 +46,10 @@ public class StartAndRoomsTests
     [Fact]
     public void TimeAwayDropsNeedsAndRaisesSleepWhileAsleep()
     {
-        void Saved(bool awake) => Start(() =>
+        void Saved(bool awake, int savedAt = 0) => Start(() =>
         {
             PlayerPrefs.SetInt("firstLaunch", 1);
-            PlayerPrefs.SetInt("timeOnSave", Now() - 400);
+            PlayerPrefs.SetInt("timeOnSave", savedAt == 0 ? Now() - 400 : savedAt);
             PlayerPrefs.SetFloat("eatValue", 60); PlayerPrefs.SetFloat("playValue", 60);
             PlayerPrefs.SetFloat("wcValue", 60); PlayerPrefs.SetFloat("sleepValue", 60);
             PlayerPrefs.SetInt("isAwake", awake ? 1 : 0);
@@ -68,6 +68,10 @@ public class StartAndRoomsTests
         // Focus reaches the scripts after their Starts: the bedroom resumes without a throw.
         Assert.True(Managers.Room.BedRoom.activeSelf);
         Assert.Empty(Engine.errors);
+        // A month away, the same day of the month, empties every need.
+        Saved(true, Seconds(System.DateTime.Now.AddMonths(-1)));
+        Assert.All(new[] { Managers.Player.play.value, Managers.Player.eat.value, Managers.Player.wc.value, Managers.Player.sleep.value },
+            v => Assert.Equal(0f, v));
     }
 
     [Fact]
@@ -136,11 +140,16 @@ public class StartAndRoomsTests
         Run("click EatButton", "key Escape");
         Assert.True(Managers.Room.QuitPanel.activeSelf);
         Assert.True(Managers.Room.OpenPause);
+        Assert.Equal(Managers.Room.PausePosition, Managers.Room.Character.transform.position);
         Assert.True(Managers.Player.KarakterZvuk.GetFloat("BobVolume", out float v) && v == -80);
         Run("click Resume");
         Assert.False(Managers.Room.QuitPanel.activeSelf);
         Assert.Equal(Managers.Room.CharacterKitchenPostion, Managers.Room.Character.transform.position);
-        Run("tap Fridge", "key Escape", "wait 0.3");
+        // Back held for half a second leaves the supermarket once and opens no pause.
+        Run("tap Fridge");
+        Input.PressKey(KeyCode.Escape);
+        Run("wait 0.5");
+        Input.ReleaseKey(KeyCode.Escape);
         Assert.True(Managers.Room.Kitchen.activeSelf);
         Assert.False(Managers.Room.Supermarket.activeSelf);
         Assert.False(Managers.Room.QuitPanel.activeSelf);
@@ -194,7 +203,11 @@ public class FoodTests
         Run("click BuyPotions");
         Assert.Equal(5, Managers.Inventory.GetItemCount("food-potions-3-Max-Potion"));
         Assert.Equal(10, Managers.Inventory.GetItemCount("food-potions-1-Energy-Potion"));
-        // Every category but potions shows only slots of its own foods, each at its shelf's price.
+        // Every category but potions shows only slots of its own foods, each at its shelf's price,
+        // drinks too with a food fewer on shelves 2 and 3 than desserts.
+        var drinks = Managers.Database.GetFoodList("drinks");
+        drinks.Remove(drinks.Last(f => f.Shelf == 2));
+        drinks.Remove(drinks.Last(f => f.Shelf == 3));
         var shelf = Managers.FoodShelf;
         for (int c = 0; c < 6; c++, Run("click NextShelf"))
             foreach (var slot in shelf.foodShelf1.Concat(shelf.foodShelf2).Concat(shelf.foodShelf3).Where(s => s.GetComponent<MeshRenderer>().enabled))
@@ -270,7 +283,7 @@ public class FoodTests
         Start(file: file);
         Run("wait 0.3");
         Assert.True(Managers.Room.Kitchen.activeSelf);
-        Assert.Equal(names.Select(n => n.Split(' ')[0]), Shown().Select(n => n.Split(' ')[0]));
+        Assert.Equal(names, Shown());
     }
 
     [Fact]

@@ -22,7 +22,8 @@ public class ServicesTests
     [Fact]
     public void InterstitialShowsAtMostEvery180SecondsAndNeverWithoutAds()
     {
-        Start(() => PlayerPrefs.SetFloat("TimeADS", -1000));
+        // The last ad was shown an hour ago.
+        Start(() => PlayerPrefs.SetFloat("TimeADS", Seconds(System.DateTime.Now.AddHours(-1))));
         Calls.Clear();
         Run("click EatButton", "click PlayButton");
         Assert.Single(Calls, "Eclipse_Reklame()");
@@ -87,6 +88,8 @@ public class ServicesTests
         Assert.Equal("Play", Get<Text>("PlayLabel").text);
         Run("click EatButton", "tap Fridge");
         Assert.Equal("Desserts", Get<TextMesh>("FoodType").text);
+        // The file's last entry, with no line after it.
+        Assert.Equal("Free gift", TextManager.GetText("GIFT"));
         Assert.False(TextManager.LoadLanguage("local_xx"));
         TextManager.LoadLanguage(null);
         Assert.Equal("DRINKS", TextManager.GetText("DRINKS"));
@@ -134,6 +137,11 @@ public class ServicesTests
         Assert.All(mesh.normals, n => Assert.Equal(Vector3.back, n));
         Assert.Equal(new[] { 1, 0, 2 }, mesh.GetTriangles(0));
         Assert.Same(mesh, Go("Sky").GetComponent<MeshCollider>().sharedMesh);
+        var plain = new GameObject("NoCollider").AddComponent<ReverseNormals>();
+        plain.GetComponent<MeshFilter>().mesh.normals = new[] { Vector3.forward };
+        Run("wait 0.1");
+        Assert.Equal(Vector3.back, plain.GetComponent<MeshFilter>().mesh.normals[0]);
+        Assert.Empty(Engine.errors);
         Assert.True(Camera.main.GetComponent<UnityStandardAssets.ImageEffects.ImageEffectBase>().enabled);
         var bare = new GameObject("NoShader").AddComponent<UnityStandardAssets.ImageEffects.ImageEffectBase>();
         Run("wait 0.1");

@@ -59,7 +59,8 @@ public static class Game
     }
 
     /// <summary>The phone's clock in the seconds PlayerManager counts.</summary>
-    public static int Now() => DateTime.Now.Second + DateTime.Now.Minute * 60 + DateTime.Now.Hour * 3600 + DateTime.Now.Day * 86400;
+    public static int Now() => Seconds(DateTime.Now);
+    public static int Seconds(DateTime t) => (int)(t - new DateTime(2020, 1, 1)).TotalSeconds;
 
     /// <summary>Prefs of a pet saved awake just now with every need at 50: its light switch starts on.</summary>
     public static void SavedAwake()
