@@ -29,6 +29,11 @@ public class DragFood : MonoBehaviour
 
     void OnMouseDown()
     {
+        // Food grabbed again on its way back stops returning.
+        if (_retrunToStart != null)
+        {
+            StopCoroutine(_retrunToStart);
+        }
         FoodName = name;
         thisObject = GameObject.Find(FoodName);
         _canEat = false;

@@ -21,6 +21,11 @@ using System.Collections.Generic;
     }
     public void OnMouseDown()
     {
+        // A tool grabbed again on its way back stops returning.
+        if (_retrunToStart != null)
+        {
+            StopCoroutine(_retrunToStart);
+        }
         // State 0 plays the lips start animation when a tool is picked up.
         if (SminkanjeManager.instance.WhatState == 0)
         {

@@ -68,6 +68,10 @@ public class Dragzubi : MonoBehaviour{
 
 	public void OnMouseDown()
 	{
+		// A brush picked up again on its way back stops returning.
+		if (_retrunToStart != null) {
+			StopCoroutine (_retrunToStart);
+		}
 		skala.Play ("pocetak");
 		karakter.Play ("brush start");
 		_screenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);

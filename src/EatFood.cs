@@ -70,8 +70,8 @@ public class EatFood : MonoBehaviour
     }
 
     /// <summary>
-    /// Called each physics step while another collider stays inside. DragFood._canEat and the need
-    /// thresholds below are what limit repeats.
+    /// Called each physics step while another collider stays inside. DragFood._canEat, cleared once
+    /// a food has fed, and the need thresholds below are what limit repeats.
     /// </summary>
     public void OnTriggerStay(Collider other)
     {
@@ -111,6 +111,8 @@ public class EatFood : MonoBehaviour
                         if (_food[i].ID == _eatFoodID)
                         {
                             Managers.Player.eat.IncEatValue(_food[i].Restors);
+                            // One drop feeds once, though the food stays on the mouth for more steps.
+                            DragFood._canEat = false;
 							StartCoroutine("cekajanim");
 
                             if (_eatFoodID != "food-drinks-1-Coffee" && _eatFoodID != "food-drinks-2-Ice-Tea" && _eatFoodID != "food-drinks-3-Milk" && _eatFoodID != "food-drinks-5-Orange-Juice" && _eatFoodID != "food-drinks-4-Milkshake" && _eatFoodID != "food-drinks-6-Orangeade" && _eatFoodID != "food-potions-7-Strawberry-Juice" && _eatFoodID != "food-drinks-7-Strawberry-Juice")
@@ -118,7 +120,6 @@ public class EatFood : MonoBehaviour
                                 _anim.Play("Eat Second");
                             }
                         }
-                        _anim.Play("Eat Second");
                     }
                 }
 

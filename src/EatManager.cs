@@ -35,18 +35,17 @@ public class EatManager : MonoBehaviour
 	public IEnumerator IncValue()
 	{
 		incValueCoroutineIsRunning = true;
-		int i = 0;
-		// Because i starts at 0 and the test is <=, this runs incValue+1 steps, stopping early at
-		// 100. Each step also gives 1 XP. For example, an incValue of 5 gives up to 6 points and 6
-		// XP.
-		while (i <= incValue && value < 100f)
+		// incValue holds the points still to give, so a feed that restarts this coroutine adds to
+		// what is left. It runs incValue steps, stopping early at 100. Each step also gives 1 XP.
+		// For example, an incValue of 5 gives up to 5 points and 5 XP.
+		while (incValue > 0f && value < 100f)
 		{
 			value += 1f;
 			slid.value = value;
 			SetPercentageText();
 			Managers.Level.addXp(1f);
+			incValue--;
 			yield return new WaitForSeconds(incSpeed);
-			i++;
 		}
 		incValue = 0f;
 		incValueCoroutineIsRunning = false;
@@ -86,7 +85,8 @@ public class EatManager : MonoBehaviour
 	public void IncEatValue(int incVal)
 	{
 		// incValueCoroutine is never cleared after it finishes, so every feed after the first
-		// takes the restart branch. A feed is dropped while more than 100 points are pending.
+		// takes the restart branch, which adds to the points still pending. A feed is dropped
+		// while more than 100 points are pending.
 		if (incValueCoroutine == null)
 		{
 			incValue = incVal;
@@ -95,7 +95,7 @@ public class EatManager : MonoBehaviour
 		else if (incValue <= 100f)
 		{
 			incValue += incVal;
-			// The restarted coroutine counts from zero against the combined pending total.
+			// The restarted coroutine gives the combined pending total.
 			StopCoroutine(incValueCoroutine);
 			incValueCoroutine = null;
 			incValueCoroutine = StartCoroutine(IncValue());

@@ -30,8 +30,7 @@ public class EnterSminka : MonoBehaviour {
     {
 
 
-        // The colour on entering is the lerp origin, so every blend during this contact starts
-        // from it.
+        // The colour on entering is the lerp origin of the first blend of this contact.
         currentC = Oko.color;
 
     }
@@ -41,8 +40,7 @@ public class EnterSminka : MonoBehaviour {
 
         if (other.name == "belo")
         {
-            // Each frame blends from the same start colour, so at 60 fps the colour stays about
-            // 25% of the way toward the target.
+            // Each step blends on from the last one, so the colour keeps moving toward the target.
             Oko.color = Color.Lerp(currentC, whiteC, 15f * Time.deltaTime);
         }
         else if (other.name == "zeleno")
@@ -65,6 +63,7 @@ public class EnterSminka : MonoBehaviour {
         {
             Oko.color = Color.Lerp(currentC, Color.clear, 15f * Time.deltaTime);
         }
+        currentC = Oko.color;
     }
     /// <summary>
     /// Saves the colour shown now, the last stroke included.

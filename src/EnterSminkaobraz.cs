@@ -32,7 +32,7 @@ public class EnterSminkaobraz : MonoBehaviour {
 	}
 
 	public void OnTriggerEnter(Collider other) {
-		// Snapshot taken on entry is the fixed start point of every Lerp while the brush stays
+		// Snapshot taken on entry is the start point of the first Lerp while the brush stays
 		// inside.
 		currentC = Oko.color;
 	}
@@ -41,9 +41,8 @@ public class EnterSminkaobraz : MonoBehaviour {
 	public void OnTriggerStay(Collider other) {
 		
 		if (other.name == "belo") {
-			// The blend does not accumulate: each frame lerps from the entry colour, so the result
-			// depends on one frame's deltaTime. At 60 fps, 15 * 0.0167 is about 0.25 of the way;
-			// below 15 fps it reaches the target.
+			// The blend accumulates: each step lerps on from the last one, about 0.25 of the rest
+			// of the way at 60 fps, so the colour reaches the target.
 			Oko.color = Color.Lerp (currentC, whiteC, (15) * Time.deltaTime);
 		} else 	if (other.name == "zeleno") {
 			Oko.color = Color.Lerp(currentC, greenC, (15) * Time.deltaTime);
@@ -56,6 +55,7 @@ public class EnterSminkaobraz : MonoBehaviour {
 		}else 	if (other.name == "gumica") {
 			Oko.color = Color.Lerp(currentC, Color.clear, (15) * Time.deltaTime);
 		}
+		currentC = Oko.color;
 	}
 
 

@@ -34,15 +34,15 @@ public class EnterSminkausta : MonoBehaviour {
 
 	//Metoda koja ima definisan prolazak kroz neki trigger
 	public void OnTriggerEnter(Collider other) {
-		// Every later blend starts from this colour until the next entry.
+		// The first blend of this contact starts from this colour.
 		currentC = Oko.color;
 	}
 
 	public void OnTriggerStay(Collider other) {
 		
 		if (other.name == "belo") {
-			// Lerp from the fixed entry colour with t = 15 * deltaTime; t is clamped to 1, so slow
-			// frames jump straight to the target.
+			// Lerp on from the last step's colour with t = 15 * deltaTime; t is clamped to 1, so
+			// slow frames jump straight to the target.
 			Oko.color = Color.Lerp (currentC, whiteC, (15) * Time.deltaTime);
 		} else 	if (other.name == "zeleno") {
 			Oko.color = Color.Lerp(currentC, greenC, (15) * Time.deltaTime);
@@ -56,6 +56,7 @@ public class EnterSminkausta : MonoBehaviour {
 			// "gumica" blends toward Color.clear, which also drives alpha to 0.
 			Oko.color = Color.Lerp(currentC, Color.clear, (15) * Time.deltaTime);
 		}
+		currentC = Oko.color;
 	}
 
 

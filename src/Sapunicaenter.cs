@@ -9,9 +9,10 @@ public class Sapunicaenter : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Each entry restarts the visible window, and overlapping runs can hide the mesh early.
+	/// Each entry restarts the visible window.
 	/// </summary>
 	public void OnTriggerEnter(Collider other) {
+		StopCoroutine ("vrati");
 		StartCoroutine ("vrati");
 	}
 

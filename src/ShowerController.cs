@@ -82,9 +82,10 @@ public class ShowerController : MonoBehaviour
             Debug.Log(provera+"BRojRacunaj");
 
 
-            // Stops the four-second collider restore started by the previous release, so it cannot
-            // turn the pet's touch colliders back on mid-shower.
+            // Stops the four-second collider restore and the bath-end check started by the
+            // previous release, so neither can turn the pet's touch colliders back on mid-shower.
             StopCoroutine("Brojac");
+            StopCoroutine("ProveriJosJednom");
             _showerSound.Play();
             emit.enableEmission = true;
             Bubble.enableEmission = true;
@@ -326,7 +327,7 @@ public class ShowerController : MonoBehaviour
     }
 
     /// <summary>
-    /// Four seconds after release, turns the pet's touch colliders back on when a bubble is hidden
+    /// Four seconds after release, turns the pet's touch colliders back on when no bubble is visible
     /// and the pet is awake, and not in "wc ulazi" or level-up.
     /// </summary>
     public IEnumerator Brojac()
@@ -351,7 +352,8 @@ public class ShowerController : MonoBehaviour
                 Managers.Room.headCollider.SetActive(false);
                 Managers.Room.footCollider.SetActive(false);
                 Managers.Room.handColliderRight.SetActive(false);
-                
+                // One visible bubble keeps them off, whatever the bubbles after it.
+                break;
             }
             else if (Managers.Player.isAwake == true)
             {

@@ -76,6 +76,8 @@ public class SleepManager : MonoBehaviour
         }
 
         incValueCoroutineIsRunning = false;
+        // Cleared when the fill ends by itself too, so IncSleepValue can start the next one.
+        IncValueCorutine = null;
 
     }
     public IEnumerator DecValue()
@@ -102,6 +104,7 @@ public class SleepManager : MonoBehaviour
         }
 
         decValueCoroutineIsRunning = false;
+        DecValueCorutine = null;
 
     }
     public void SetPercentageText()

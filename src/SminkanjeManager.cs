@@ -265,8 +265,8 @@ public class SminkanjeManager : MonoBehaviour {
 	}
 
 	public void AddCoins(int Kolko){
-		// Only the in-memory count and label change; nothing is written to PlayerPrefs here.
 		MainCoin += Kolko;
+		PlayerPrefs.SetInt ("coins", MainCoin);
 		PareMainText.text = MainCoin.ToString ();
 	}
 

@@ -54,8 +54,11 @@ public class Soap : MonoBehaviour
 
     public void OnMouseDown()
     {
-        
-        
+        // Soap grabbed again on its way back stops returning.
+        if (_retrunToStart != null)
+        {
+            StopCoroutine(_retrunToStart);
+        }
         soapCollider.SetActive(true);
         SoapZvuk.SetActive(true);
         

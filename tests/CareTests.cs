@@ -60,8 +60,18 @@ public class CareTests
         Run("wait 0.2");
         Assert.True(drop == null);
         Assert.True(Managers.Player.wc.value >= wc + 2);
+        // Soap grabbed again on its way back stays in hand.
+        Assert.Equal(0f, MovedWhileRegrabbed("Soap", At(1.2f, 1.8f)));
+        // While a bubble still shows, a hidden last one does not give the pet its touch back.
+        GameObject.FindGameObjectsWithTag("sope-sphere").Last().GetComponent<MeshRenderer>().enabled = false;
+        Assert.True(VisibleBubbles() > 0);
+        Run("tap ShowerHead", "wait 4.2");
+        Assert.False(Managers.Room.playCollider.activeSelf);
+        Run("send Managers Partikal true");
+        Assert.False(Managers.Room.After.enableEmission);
         Run("click CloseShower", "drag Curtain " + At(-9f, 1f) + " 0.4");
         Assert.Equal(Managers.Room.ZavesaOtvorena.position, Go("Curtain").transform.position);
+        Assert.Contains("Curtain: animation zavesaOtvori", Run("send Curtain OpenCurtain"));
     }
 
     [Fact]
@@ -79,6 +89,7 @@ public class CareTests
         Assert.InRange(PlayerPrefs.GetFloat("wcValue"), 44f, 46f);
         Run("drag Brush Mouth 6");
         Assert.Equal(coins + 20, Coins);
+        Assert.Equal(0f, MovedWhileRegrabbed("Brush", "Mouth"));
         Run("click Back", "wait 0.5");
         Assert.Equal("house", Engine.sceneName);
         Assert.InRange(Managers.Player.wc.value, 43f, 46f);
@@ -112,6 +123,12 @@ public class CareTests
         sleep = Managers.Player.sleep.value;
         Run("wait " + (Managers.Player.sleep.decSpeed + 0.5f));
         Assert.Equal(sleep - 1, Managers.Player.sleep.value);
+        // A drain that ended by itself at 0 starts again when the awake pet next asks for one.
+        Managers.Player.sleep.value = 1;
+        Run("wait " + (2 * Managers.Player.sleep.decSpeed + 1));
+        Managers.Player.sleep.value = 60;
+        Run("focus off", "focus on");
+        Assert.True(Managers.Player.sleep.value < 60);
     }
 
     [Fact]

@@ -237,8 +237,8 @@ public class FoodTests
         int restore = Managers.Database.allFoodList.First(f => f.ID == eaten).Restors;
         float eat = Managers.Player.eat.value;
         Run("drag FoodSlot1 Mouth 0.3", "wait 1");
-        Assert.True(Managers.Player.eat.value >= eat + restore);
-        Assert.True(Managers.Level.level > 1 || Get<Text>("XpText").text != "0/20");
+        Assert.Equal(eat + restore, Managers.Player.eat.value);
+        Assert.Equal(restore + "/20", Get<Text>("XpText").text);
         // The slot refills with the other food; the second slot empties.
         Assert.True(Get<MeshRenderer>("FoodSlot1").enabled);
         Assert.NotEqual(eaten, Get<Renderer>("FoodSlot1").material.mainTexture.name);

@@ -31,11 +31,19 @@ public class MiniGameTests
         Assert.Contains("ShowRewardVide0(Sminka)", Calls);
         Run("send Ads IzAS_OdgledaoVideo Sminka");
         Assert.Equal(1, PlayerPrefs.GetInt("SnimanjeS3"));
+        Run("send SminkanjeManager AddCoins 40");
+        Assert.Equal(60, Coins);
+        // Holding a brush on a zone blends its colour all the way to the shade.
+        Run("click Shadow", "drag yellow EyeLeft 0.5", "wait 0.5");
+        Assert.True(Get<EnterSminka>("EyeLeft").Oko.color.g > 0.9f);
+        Run("click Blush", "drag belo CheekLeft 0.5", "wait 0.5");
+        Assert.True(Get<EnterSminkaobraz>("CheekLeft").Oko.color.b > 0.9f);
+        Assert.Equal(0f, MovedWhileRegrabbed("belo", "CheekLeft"));
         // A green stroke, then a white one: the colour shown after the last stroke is the one kept.
         string shown = Run("click Lipstick", "drag zeleno Lips 0.5", "wait 0.5", "drag belo Lips 0.5", "wait 0.5");
         Color painted = Get<EnterSminkausta>("Lips").Oko.color;
         Assert.Contains("Lips: colour " + painted, shown);
-        Assert.True(painted.r > 0.1f);
+        Assert.True(painted.r > 0.9f);
         Run("click Back", "wait 0.5");
         Assert.Equal("house", Engine.sceneName);
         Assert.Equal(painted, Managers.Room.usta.color);

@@ -62,6 +62,31 @@ public static class Game
     public static int Now() => Seconds(DateTime.Now);
     public static int Seconds(DateTime t) => (int)(t - new DateTime(2020, 1, 1)).TotalSeconds;
 
+    /// <summary>
+    /// From rest, lets the object go off its start, grabs it again at once and holds it still for a
+    /// few frames: the farthest it moved while held.
+    /// </summary>
+    public static float MovedWhileRegrabbed(string name, string to)
+    {
+        Run("wait 1", "drag " + name + " " + to + " 0.2");
+        var go = Go(name);
+        Vector3 held = go.transform.position, p = Camera.main.WorldToScreenPoint(held);
+        Input.SetPointer(p.x, p.y);
+        Input.Press();
+        Engine.Send(go, "OnMouseDown");
+        float moved = 0;
+        for (int i = 0; i < 5; i++)
+        {
+            Engine.Send(go, "OnMouseDrag");
+            Engine.RunFrame(Host.Frame);
+            moved = Math.Max(moved, Vector3.Distance(held, go.transform.position));
+        }
+        Input.Release();
+        Engine.Send(go, "OnMouseUp");
+        Run("wait 1");
+        return moved;
+    }
+
     /// <summary>Prefs of a pet saved awake just now with every need at 50: its light switch starts on.</summary>
     public static void SavedAwake()
     {
