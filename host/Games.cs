@@ -108,7 +108,8 @@ public static class Games
             rowManager.obstacles = new ObstacleScript[5];
             for (int i = 0; i < 5; i++)
             {
-                var block = Go("Block" + (r + 1) + (i + 1), row, -400 + 200 * i, 0);
+                // Unplaced: the row's layout group arranges the blocks.
+                var block = Go("Block" + (r + 1) + (i + 1), row);
                 ((RectTransform)block.transform).sizeDelta = new Vector2(200, 200);
                 block.Add<Image>();
                 block.Box2D(200, 200, true);
@@ -202,7 +203,7 @@ public static class Games
         Menus(main.startMenu, main.gameMenu, main.gameOverMenu, main.StartGame, main.GoHome, main.WatchVideo);
         Btn("Replay", main.gameOverMenu, main.Replay);
         Btn("Resume", main.exitMenu, main.ResumeGame);
-        Btn("ExitHome", main.exitMenu, main.ResumeGame, main.GoHome);
+        Btn("ExitHome", main.exitMenu, main.GoHome);
     }
 
     public static void SpaceRocket()
@@ -268,7 +269,7 @@ public static class Games
         Menus(rocket.startMenu, rocket.gameMenu, rocket.gameOverMenu, rocket.StartGame, rocket.GoHome, rocket.WatchVideo);
         Btn("Replay", rocket.gameOverMenu, rocket.Replay);
         Btn("Resume", rocket.exitMenu, rocket.ResumeGame);
-        Btn("ExitHome", rocket.exitMenu, rocket.ResumeGame, rocket.GoHome);
+        Btn("ExitHome", rocket.exitMenu, rocket.GoHome);
     }
 
     public static void TowerJump()

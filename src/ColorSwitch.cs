@@ -317,6 +317,7 @@ public class ColorSwitch : MonoBehaviour
         }
         else
         {
+            asrc.mute = false;
             asrc.Play();
             musicImage.sprite = musicOnSprite;
             paligasi.SetActive(true);

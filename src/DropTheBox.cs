@@ -317,6 +317,7 @@ public class DropTheBox : MonoBehaviour
         }
         else
         {
+            asrc.mute = false;
             asrc.Play();
             musicImage.sprite = musicOnSprite;
             Klik.clip = swich;

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Play time adds happiness: value grows with time since launch, and the rounded amount is added to
-/// the total when disabled.
+/// Play time adds happiness: the amount grows with the time since this game started, and the
+/// rounded amount is added to the total when disabled.
 /// </summary>
 public class HappinesMiniGames : MonoBehaviour {
 
@@ -14,15 +14,16 @@ public class HappinesMiniGames : MonoBehaviour {
 		
 		ValueGlobal = PlayerPrefs.GetFloat ("playValue", ValueGlobal);
 		ValueAdd = PlayerPrefs.GetFloat ("valuePlay", ValueAdd);
-		// fixedTime counts from app launch, so 40 seconds adds 10.
-		value = value + (Time.fixedTime / 4);
+		// fixedTime counts from app launch; taking off its value now leaves the time in this game,
+		// so 40 seconds adds 10.
+		value = value - (Time.fixedTime / 4);
 
 
 	}
 
 	void Update () {
 		// Rounded every frame; the total is only updated in OnDisable.
-		ValueAdd = Mathf.Round (value);
+		ValueAdd = Mathf.Round (value + (Time.fixedTime / 4));
 		PlayerPrefs.SetFloat ("valuePlay", ValueAdd);
 
 	}

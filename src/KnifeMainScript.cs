@@ -125,7 +125,7 @@ public class KnifeMainScript : MonoBehaviour
             {
                 GoHome();
             }
-            else if (gameMenu.activeSelf)
+            else if (gameMenu.activeSelf && !exitMenu.activeSelf)
             {
                 // Pausing sets timeScale to 0. ResumeGame must restore it.
                 Time.timeScale = 0;
@@ -153,6 +153,8 @@ public class KnifeMainScript : MonoBehaviour
     public void GoHome()
     {
         replay = false;
+        // A pause's time scale 0 does not follow to the home scene.
+        Time.timeScale = 1;
         SceneManager.LoadScene(1);
     }
 

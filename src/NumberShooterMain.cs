@@ -214,9 +214,8 @@ public class NumberShooterMain : MonoBehaviour {
 	public void MusicOnOff()
 	{
 		
-		// Turning music off still plays the switch clip once. The mute set in Awake is never
-		// cleared here, so after starting with music off the source stays silent until the scene
-		// reloads.
+		// Turning music off still plays the switch clip once. Turning it on clears the mute that
+		// Awake sets when the scene starts with music off.
 		if(PlayerPrefs.GetInt("NumberShooterMiniSound")==0)
 		{
 			asrc.Stop();
@@ -230,6 +229,7 @@ public class NumberShooterMain : MonoBehaviour {
         }
 		else
 		{
+			asrc.mute = false;
 			asrc.Play();
             musicImage.sprite = musicOnSprite;
             paligasi.SetActive(true);

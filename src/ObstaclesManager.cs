@@ -13,14 +13,15 @@ public class ObstaclesManager : MonoBehaviour {
         {
 
             thisR = GetComponent<RectTransform>();
-            // The layout group is on only long enough to arrange the blocks. It is switched off so
-            // cleared blocks keep their places.
+            // The layout group is on only long enough to arrange the blocks, which the rebuild does
+            // at once. It is switched off so cleared blocks keep their places.
             thisR.GetComponent<HorizontalLayoutGroup>().enabled = true;
             for (int i = 0; i < obstacles.Length; i++)
             {
                 obstacles[i].gameObject.SetActive(true);
                 obstacles[i].GetDisplay();
             }
+            LayoutRebuilder.ForceRebuildLayoutImmediate(thisR);
             // Row height is set to the first block's width, which matches the square blocks.
             thisR.sizeDelta = new Vector2(thisR.sizeDelta.x, thisR.GetChild(0).GetComponent<RectTransform>().sizeDelta.x);
             inited = true;

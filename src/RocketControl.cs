@@ -241,7 +241,7 @@ public class RocketControl : MonoBehaviour
                 {
                     GoHome();
                 }
-                else if (gameMenu.activeSelf)
+                else if (gameMenu.activeSelf && !exitMenu.activeSelf)
                 {
                     // Time scale 0 freezes the countdown and scaled waits until ResumeGame
                     // restores 1.
@@ -481,6 +481,8 @@ public class RocketControl : MonoBehaviour
     public void GoHome()
     {
         replay = false;
+        // A pause's time scale 0 does not follow to the home scene.
+        Time.timeScale = 1;
         // Scene index 2 is home; replay is cleared so the start menu shows.
         SceneManager.LoadScene(2);
     }

@@ -287,7 +287,7 @@ public class WhackAMoleMain : MonoBehaviour {
         else
         {
 
-
+            asrc.mute = false;
             asrc.Play();
             musicImage.sprite = musicOnSprite;
             PlayerPrefs.SetInt("MoleMiniSound", 0);

@@ -78,10 +78,11 @@ public class StartAndRoomsTests
     public void MiniGameTimeRaisesPlay()
     {
         Start();
-        Run("wait 8", "load ColorSwitch", "wait 1", "click Home", "wait 0.5");
+        // Only the 8 s in the game count, not the 20 s in the house before it.
+        Run("wait 20", "load ColorSwitch", "wait 8", "click Home", "wait 0.5");
         float before = PlayerPrefs.GetFloat("playValue");
         Assert.Equal("house", Engine.sceneName);
-        Assert.InRange(HappinesMiniGames.ValueAdd, 2f, 3f);
+        Assert.Equal(2f, HappinesMiniGames.ValueAdd);
         Assert.True(before >= 49 + HappinesMiniGames.ValueAdd - 1);
     }
 

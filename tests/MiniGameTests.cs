@@ -9,6 +9,15 @@ public class MiniGameTests
 {
     private static void Tap() => Run("touch 540 900", "release");
 
+    /// <summary>A game started with its music saved off plays it once the toggle turns it on.</summary>
+    private static void MusicTurnsBackOn(string scene, string key, System.Func<AudioSource> music)
+    {
+        PlayerPrefs.SetInt(key, 1);
+        Run("load " + scene, "click MusicToggle");
+        Assert.False(music().mute);
+        Assert.True(music().isPlaying);
+    }
+
     [Fact]
     public void MakeupBuysShadesForCoinsPaintsAndShowsTheColourAtHome()
     {
@@ -87,6 +96,7 @@ public class MiniGameTests
         Assert.False(cs.asrc.isPlaying);
         Run("click GameOverHome");
         Assert.Equal("house", Engine.sceneName);
+        MusicTurnsBackOn("ColorSwitch", "ColorSwitchMiniSound", () => ColorSwitch.Instance.asrc);
     }
 
     [Fact]
@@ -110,6 +120,7 @@ public class MiniGameTests
         Assert.Equal(1, PlayerPrefs.GetInt("MoleMiniSound"));
         Run("click GameOverHome");
         Assert.Equal("house", Engine.sceneName);
+        MusicTurnsBackOn("WhackAMole", "MoleMiniSound", () => WhackAMoleMain.Instance.asrc);
     }
 
     [Fact]
@@ -125,6 +136,8 @@ public class MiniGameTests
     {
         Start();
         Run("load NumberShooter", "click Start", "touch 540 900");
+        // The row's layout group lays its blocks side by side.
+        Assert.Equal(new[] { -400f, -200f, 0f, 200f, 400f }, NumberShooterMain.Instance.obstacles[0].obstacles.Select(o => o.transform.localPosition.x));
         var block = NumberShooterMain.Instance.obstacles[0].obstacles[2];
         int lives = int.Parse(block.transform.GetChild(0).GetComponent<Text>().text);
         Assert.True(Until(() => block.transform.GetChild(0).GetComponent<Text>().text != lives.ToString(), 8));
@@ -136,6 +149,7 @@ public class MiniGameTests
         Assert.Equal(50 + NumberShooterMain.score, Coins);
         Run("click GameOverHome", "wait 0.3");
         Assert.Equal("house", Engine.sceneName);
+        MusicTurnsBackOn("NumberShooter", "NumberShooterMiniSound", () => NumberShooterMain.Instance.asrc);
     }
 
     [Fact]
@@ -162,6 +176,7 @@ public class MiniGameTests
         Assert.Equal(50 + DropTheBox.noOfBoxes, Coins);
         Run("click GameOverHome");
         Assert.Equal("house", Engine.sceneName);
+        MusicTurnsBackOn("DropTheBox", "DropTheBoxMiniSound", () => DropTheBox.Instance.asrc);
     }
 
     private static Transform Hilt() => KnifeMainScript.Instance.target.Cast<Transform>().Select(k => k.Find("Hilt")).First(h => h != null);
@@ -193,7 +208,10 @@ public class MiniGameTests
         Run("key Escape");
         Assert.True(KnifeMainScript.Instance.exitMenu.activeSelf);
         Assert.Equal(0f, Time.timeScale);
-        Run("click ExitHome", "wait 0.3");
+        Run("key Escape");
+        Assert.False(KnifeMainScript.Instance.exitMenu.activeSelf);
+        Assert.Equal(1f, Time.timeScale);
+        Run("key Escape", "click ExitHome", "wait 0.3");
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal("house", Engine.sceneName);
     }
@@ -276,6 +294,14 @@ public class MiniGameTests
         Assert.False(RocketControl.gotToMars);
         Assert.True(Until(() => rocket.gameOverMenu.activeSelf, 6));
         Assert.Equal("0", Get<Text>("GameOverCoins").text);
+        // In flight Back pauses and Back again resumes; home from the paused menu runs at full speed.
+        Run("click Replay", "wait 7.5", "key Escape", "key Escape");
+        Assert.Equal(1f, Time.timeScale);
+        Run("key Escape");
+        Assert.Equal(0f, Time.timeScale);
+        Run("click ExitHome", "wait 0.3");
+        Assert.Equal("house", Engine.sceneName);
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]

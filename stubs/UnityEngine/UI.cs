@@ -72,4 +72,24 @@ namespace UnityEngine.UI
     public class InputField : Selectable { public string text { get; set; } = ""; }
 
     public class HorizontalLayoutGroup : UIBehaviour { }
+
+    /// <summary>An enabled HorizontalLayoutGroup puts its active children side by side by their widths, centred on it.</summary>
+    public static class LayoutRebuilder
+    {
+        public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot)
+        {
+            var group = layoutRoot.GetComponent<HorizontalLayoutGroup>();
+            if (group == null || !group.enabled) return;
+            var children = new List<RectTransform>();
+            foreach (Transform child in layoutRoot)
+                if (child.gameObject.activeSelf && child is RectTransform rect) children.Add(rect);
+            float x = 0;
+            foreach (var rect in children) x -= rect.sizeDelta.x / 2;
+            foreach (var rect in children)
+            {
+                rect.anchoredPosition = new Vector2(x + rect.sizeDelta.x / 2, rect.anchoredPosition.y);
+                x += rect.sizeDelta.x;
+            }
+        }
+    }
 }
