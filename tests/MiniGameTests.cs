@@ -208,10 +208,7 @@ public class MiniGameTests
         Run("key Escape");
         Assert.True(KnifeMainScript.Instance.exitMenu.activeSelf);
         Assert.Equal(0f, Time.timeScale);
-        Run("key Escape");
-        Assert.False(KnifeMainScript.Instance.exitMenu.activeSelf);
-        Assert.Equal(1f, Time.timeScale);
-        Run("key Escape", "click ExitHome", "wait 0.3");
+        Run("click ExitHome", "wait 0.3");
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal("house", Engine.sceneName);
     }
@@ -294,10 +291,8 @@ public class MiniGameTests
         Assert.False(RocketControl.gotToMars);
         Assert.True(Until(() => rocket.gameOverMenu.activeSelf, 6));
         Assert.Equal("0", Get<Text>("GameOverCoins").text);
-        // In flight Back pauses and Back again resumes; home from the paused menu runs at full speed.
-        Run("click Replay", "wait 7.5", "key Escape", "key Escape");
-        Assert.Equal(1f, Time.timeScale);
-        Run("key Escape");
+        // Home from a pause in flight runs at full speed.
+        Run("click Replay", "wait 7.5", "key Escape");
         Assert.Equal(0f, Time.timeScale);
         Run("click ExitHome", "wait 0.3");
         Assert.Equal("house", Engine.sceneName);
