@@ -141,7 +141,7 @@ public class DropTheBox : MonoBehaviour
 
             scoreDisplay.text = noOfBoxes.ToString();
 
-            newBox = Instantiate(boxPrefab) as GameObject;
+            newBox = Instantiate(boxPrefab);
 
             if (noOfBoxes == 0)
             {

@@ -110,7 +110,7 @@ public class FoodShelfManager : MonoBehaviour, IGameManager
     /// </summary>
     public void AddFood(int foodTypeIndex)
     {   
-        string word = (foodTypes[foodTypeIndex]).ToString();
+        string word = foodTypes[foodTypeIndex];
         
 
         // A hyphenated type becomes two capitalised words, e.g. "fast-food" becomes "Fast Food",

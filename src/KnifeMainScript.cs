@@ -303,7 +303,7 @@ public class KnifeMainScript : MonoBehaviour
             for (int i = 0; i < levels[currentLevel].knivesAtStart; i++)
             {
                 target.transform.eulerAngles = new Vector3(0, 0, i * rot);
-                GameObject tmp = Instantiate(startKnifePrefab) as GameObject;
+                GameObject tmp = Instantiate(startKnifePrefab);
                 tmp.transform.SetParent(target);
                 tmp.transform.localPosition = Vector3.zero;
             }
@@ -323,7 +323,7 @@ public class KnifeMainScript : MonoBehaviour
 
     public void GenerateNewKnife()
     {
-        GameObject tmp = Instantiate(knifePrefab) as GameObject;
+        GameObject tmp = Instantiate(knifePrefab);
         score++;
         scoreDisplay.text = score.ToString();
         tmp.name = "Knife" + score.ToString();

@@ -150,7 +150,7 @@ public class LevelManager : MonoBehaviour, IGameManager
 			GameObject gameObject = Object.Instantiate(UIItem);
 			_UIItemText = gameObject.transform.Find("Text").GetComponent<Text>();
 			_UIItemImage = gameObject.transform.Find("Image").GetComponent<Image>();
-			_UIItemText.text = _levels[level].Items[i].Title.ToString();
+			_UIItemText.text = _levels[level].Items[i].Title;
 			// Item IDs are "<room>-<kind>-<n>". The kind, which may hold a '-' itself as in
 			// "bed-bed-clothes-1", picks the sprite. Unmatched kinds keep the prefab's image and are
 			// only logged.

@@ -87,7 +87,7 @@ public class TowerJumpMain : MonoBehaviour
             return;
         }
         lastPlatformY += platformDistance;
-        GameObject platform = Instantiate(platformPrefab) as GameObject;
+        GameObject platform = Instantiate(platformPrefab);
         float side = Random.Range(0, 2) == 0 ? -platformSpawnX : platformSpawnX;
         platform.transform.position = new Vector3(side, lastPlatformY, 0);
     }
