@@ -118,8 +118,6 @@ using System.Collections.Generic;
 
 
 
-	    Vector3 _mousePosition = new Vector3(Input.mousePosition.x, Input.mousePosition.y, _screenPoint.z);
-	    Vector3 _targetedPos = Camera.main.ScreenToWorldPoint(_mousePosition) + _offset;
 
 	    Vector3 _cursorPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, _screenPoint.z);
 	    Vector3 _cursorPosition = Camera.main.ScreenToWorldPoint(_cursorPoint) + _offset;

@@ -20,10 +20,9 @@ public class EnterSminka : MonoBehaviour {
         g = PlayerPrefs.GetFloat(Oko.name + "sminkag");
         b = PlayerPrefs.GetFloat(Oko.name + "sminkab");
 
-        EnterSminka enterSminka = this;
         Color color = new Color(r, g, b, a);
         Oko.color = color;
-        enterSminka.currentC = color;
+        currentC = color;
     }
 
     public void OnTriggerEnter(Collider other)

@@ -40,12 +40,11 @@ public class NotificationManager : MonoBehaviour, IGameManager
 		{
 			if (key > timeThreshold)
 			{
-				long delay = key;
 				// The queued string is a key into the "notification" strings. The list must not be
 				// empty, since Random.Range's int upper bound is exclusive.
 				List<string> stringValue = Managers.Database.GetStringValue("notification", _notifications[key]);
 				string message = stringValue[Random.Range(0, stringValue.Count)];
-				SandNotification(delay, message);
+				SandNotification(key, message);
 				_notifications.Clear();
 				break;
 			}
@@ -56,14 +55,13 @@ public class NotificationManager : MonoBehaviour, IGameManager
 	{
 		// The payload is "delay-message", passed to the Android activity. Nothing is sent in the
 		// Editor.
-		string message2 = delay + "-" + message;
 		if (!Application.isEditor)
 		{
 			using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 			{
 				using (AndroidJavaObject androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
 				{
-					androidJavaObject.Call("SandNotification", message2);
+					androidJavaObject.Call("SandNotification", delay + "-" + message);
 				}
 			}
 		}

@@ -77,9 +77,8 @@ public class ShowerController : MonoBehaviour
 
         if (Managers.Level.levelUpCanvas.activeInHierarchy != true && Managers.Room.QuitPanel.activeInHierarchy != true)
         {
-            float provera;
-            provera = Mathf.Abs(Managers.Player.wc.value - WcBroj);
-            Debug.Log(provera+"BRojRacunaj");
+            float wcChange = Mathf.Abs(Managers.Player.wc.value - WcBroj);
+            Debug.Log(wcChange+"BRojRacunaj");
 
 
             // Stops the four-second collider restore and the bath-end check started by the
@@ -124,11 +123,10 @@ public class ShowerController : MonoBehaviour
             worldPosition.y = Mathf.Clamp(worldPosition.y, 2f, 2.62f);
             worldPosition.x = Mathf.Clamp(worldPosition.x, 1.72f, 2.81f);
             transform.position = worldPosition;
-            int Mrl = 0;
             // Random.Range with int bounds excludes 10, so values 0 to 2 (about 30% of frames)
             // spawn another object.
-            Mrl = Random.Range(0, 10);
-            if (Mrl < 3)
+            int roll = Random.Range(0, 10);
+            if (roll < 3)
             {
                 Instantiate(Unistivac, new Vector3(worldPosition.x, worldPosition.y, -10.04f),Quaternion.identity);
             }

@@ -112,8 +112,6 @@ public class Soap : MonoBehaviour
                     _instantiateCNT = 3f;
                 }
                 var pozicija = Camera.main.ScreenToWorldPoint(curScreenPoint) + _offset;
-                var pozX = pozicija.x;
-                var pozY = pozicija.y;
 
                 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, _screenPoint.z);
                 // Unlike the shower, the grab offset is not added here, so the soap centre jumps

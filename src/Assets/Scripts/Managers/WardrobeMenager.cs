@@ -60,7 +60,6 @@ namespace Assets.Scripts.Managers
                     // hidden, but the canvas and other UI are left as they are.
                     return;
                 }
-                GameObject[] GoWardrobeContainer = GameObject.FindGameObjectsWithTag("wardrobe-container");
             }
 
 			else
