@@ -147,9 +147,9 @@ public class LevelManager : MonoBehaviour, IGameManager
 		_destroyOnExit = new List<GameObject>();
 		for (int i = 0; i < _levels[level].Items.Count; i++)
 		{
-			GameObject gameObject = Object.Instantiate(UIItem);
-			_UIItemText = gameObject.transform.Find("Text").GetComponent<Text>();
-			_UIItemImage = gameObject.transform.Find("Image").GetComponent<Image>();
+			GameObject uiItem = Object.Instantiate(UIItem);
+			_UIItemText = uiItem.transform.Find("Text").GetComponent<Text>();
+			_UIItemImage = uiItem.transform.Find("Image").GetComponent<Image>();
 			_UIItemText.text = _levels[level].Items[i].Title;
 			// Item IDs are "<room>-<kind>-<n>". The kind, which may hold a '-' itself as in
 			// "bed-bed-clothes-1", picks the sprite. Unmatched kinds keep the prefab's image and are
@@ -219,8 +219,8 @@ public class LevelManager : MonoBehaviour, IGameManager
 				print("Missing image for: " + kind);
 				break;
 			}
-			gameObject.transform.SetParent(ItemsGroupe.transform, false);
-			_destroyOnExit.Add(gameObject);
+			uiItem.transform.SetParent(ItemsGroupe.transform, false);
+			_destroyOnExit.Add(uiItem);
 		}
 		// _levels[level] here, before level++, is the entry of the level being reached; the next
 		// threshold is the one after it, with the same last-level guard as Startup.

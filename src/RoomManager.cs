@@ -1313,10 +1313,10 @@ public class RoomManager : MonoBehaviour, IGameManager
 
     public void DestroyZEf()
     {
-        GameObject[] RMLove = GameObject.FindGameObjectsWithTag("ZZZ");
-        if (RMLove != null)
+        GameObject[] zEffects = GameObject.FindGameObjectsWithTag("ZZZ");
+        if (zEffects != null)
         {
-            foreach (GameObject item in RMLove)
+            foreach (GameObject item in zEffects)
             {
                 Destroy(item);
             }

@@ -70,12 +70,12 @@ namespace Assets.Scripts.Managers
 				
 				for (int i = 0; i < GoWardrobeContainer.Length; i++)
 				{
-					InstantiateItems InstantiateItems = GoWardrobeContainer[i].GetComponent<InstantiateItems>();
-					if (InstantiateItems != null)
+					InstantiateItems slot = GoWardrobeContainer[i].GetComponent<InstantiateItems>();
+					if (slot != null)
 					{
 						// On exit, each container applies and saves its selected item.
-						InstantiateItems.InstantiateSelectedItem();
-						InstantiateItems.SaveItemsUsed();
+						slot.InstantiateSelectedItem();
+						slot.SaveItemsUsed();
 					}
 				}
                 
@@ -121,11 +121,11 @@ namespace Assets.Scripts.Managers
 
             for (int i = 0; i < GoWardrobeContainer.Length; i++)
             {
-                InstantiateItems InstantiateItems = GoWardrobeContainer[i].GetComponent<InstantiateItems>();
-                if (InstantiateItems != null)
+                InstantiateItems slot = GoWardrobeContainer[i].GetComponent<InstantiateItems>();
+                if (slot != null)
                 {
-                    InstantiateItems.InstantiateSelectedItem();
-                    InstantiateItems.SaveItemsUsed();
+                    slot.InstantiateSelectedItem();
+                    slot.SaveItemsUsed();
                 }
             }
         }
