@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Game;
 
-/// <summary>Jobs 7-10: shower, teeth, sleep, gym.</summary>
+/// <summary>Shower, teeth, sleep, gym.</summary>
 public class CareTests
 {
     private static string At(float x, float y)

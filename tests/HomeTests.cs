@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Game;
 
-/// <summary>Jobs 11-14: levels, furniture, wardrobe, playing with the pet.</summary>
+/// <summary>Levels, furniture, wardrobe, playing with the pet.</summary>
 public class HomeTests
 {
     [Fact]

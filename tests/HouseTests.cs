@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Game;
 
-/// <summary>Jobs 1-4: start, needs, rooms, pause.</summary>
+/// <summary>Start, needs, rooms, pause.</summary>
 public class StartAndRoomsTests
 {
     [Fact]
@@ -166,7 +166,7 @@ public class StartAndRoomsTests
     }
 }
 
-/// <summary>Jobs 5-6: the food shop and feeding.</summary>
+/// <summary>The food shop and feeding.</summary>
 public class FoodTests
 {
     [Fact]

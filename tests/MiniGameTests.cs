@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Game;
 
-/// <summary>Jobs 15-22: make-up and the seven mini-games.</summary>
+/// <summary>Make-up and the seven mini-games.</summary>
 public class MiniGameTests
 {
     private static void Tap() => Run("touch 540 900", "release");

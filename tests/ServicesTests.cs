@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Game;
 
-/// <summary>Jobs 23-28: ads, coin shop, languages, notifications, loading screens, graphics helpers.</summary>
+/// <summary>Ads, coin shop, languages, notifications, loading screens, graphics helpers.</summary>
 public class ServicesTests
 {
     [Fact]
