@@ -81,7 +81,7 @@ public static class Games
 
     public static void NumberShooter()
     {
-        const float scale = 18.6f / 1920f;
+        float scale = 18.6f / Screen.height;
         var canvas = Go("Canvas");
         canvas.transform.localScale = new Vector3(scale, scale, 1);
         var game = Go("Game", canvas);
@@ -97,7 +97,7 @@ public static class Games
             player.bullets[i] = bullet.Add<BulletScript>();
         }
         var destroyer = Go("BulletDestroyer", playerGo);
-        destroyer.Box2D(1080, 50, true);
+        destroyer.Box2D(Screen.width, 50, true);
         destroyer.Add<BulletDestroyer>();
         var rows = new ObstaclesManager[2];
         for (int r = 0; r < rows.Length; r++)

@@ -41,7 +41,7 @@ public static class Host
         foreach (var p in storePrices ?? new Dictionary<string, string>()) UnityEngine.Purchasing.UnityPurchasing.prices[p.Key] = p.Value;
         PlayerPrefs.Load(prefsFile);
         Scenes.Register();
-        Engine.LoadNow(0);
+        Engine.LoadNow(Scenes.House);
         Engine.RunFrame(Frame);
         Engine.Focus(true);
         Frames(0.5f - Frame);
