@@ -821,8 +821,8 @@ public class RoomManager : MonoBehaviour, IGameManager
         _anim.SetLayerWeight(1, 0.0f);
         aktivnasapunica = false;
         pada = false;
-        // perizube is only ever set to true here and is never cleared, so once wc has dropped to
-        // 20 or lower the lights stay on for later visits.
+        // perizube is also set by eating and is cleared only when the teeth are brushed, so once wc
+        // has dropped to 20 or lower the lights stay on for later visits until then.
         if (Managers.Player.wc.value <= 20f)
         {
             perizube = true;
