@@ -124,7 +124,7 @@ public class ServicesTests
         Assert.Equal("DropTheBox", Engine.sceneName);
         Run("load KnifeHit");
         Assert.Equal(ScreenOrientation.Landscape, Screen.orientation);
-        Run("load 2", "wait 0.3");
+        Run("load Loading1", "wait 0.3");
         Assert.Equal("house", Engine.sceneName);
         Assert.Equal(ScreenOrientation.Portrait, Screen.orientation);
     }
